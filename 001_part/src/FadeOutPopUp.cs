@@ -1,0 +1,23 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no behaviour of its own; every method body is empty.
+/// </summary>
+public class FadeOutPopUp : MonoBehaviour
+{
+	public FadeOutPopUp ()
+	{
+	}
+
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+	}
+
+	public virtual void Main ()
+	{
+	}
+}

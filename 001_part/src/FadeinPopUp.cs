@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class FadeinPopUp : MonoBehaviour
+{
+	public float timer;
+
+	public FadeinPopUp ()
+	{
+	}
+
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+		if (this.gameObject.activeSelf) {
+			// Alpha keeps rising by 0.05 per frame with no stop; timer is never reset or capped.
+			timer += 0.05f;
+			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = timer;
+		}
+	}
+
+	public virtual void Main ()
+	{
+	}
+}

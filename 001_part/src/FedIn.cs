@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class FedIn : MonoBehaviour
+{
+	public float timer;
+
+	public FedIn ()
+	{
+	}
+
+	public virtual void Start ()
+	{
+	}
+	
+	public virtual void Update ()
+	{
+		if (this.gameObject.activeSelf) {
+			// Lerp clamps timer to 0..1, so alpha holds at 1 after 20 frames even as timer keeps
+			// growing.
+			timer += 0.05f;
+			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (0, 1, timer);
+		}
+	}
+
+	public virtual void Main ()
+	{
+	}
+}

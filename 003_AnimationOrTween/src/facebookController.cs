@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component; it holds no fields or behaviour.
+/// </summary>
+public class facebookController : MonoBehaviour
+{
+}
