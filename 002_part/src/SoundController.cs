@@ -1,5 +1,6 @@
 //------------------------------------------------------------------------------------------
 
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -253,6 +254,17 @@ public class SoundController : Singleton<SoundController>
     public void SetGlobalVolume(float volume)
     {
         AudioController.SetGlobalVolume(volume);
+    }
+
+    // Fades the global volume up to full (true) or down to silence (false) over fadeTime
+    public IEnumerator ControlSound(bool soundOn, float fadeTime)
+    {
+        for (float elapsed = 0; elapsed < fadeTime; elapsed += Time.deltaTime)
+        {
+            SetGlobalVolume(soundOn ? elapsed / fadeTime : 1 - elapsed / fadeTime);
+            yield return null;
+        }
+        SetGlobalVolume(soundOn ? 1 : 0);
     }
 
     // Sets volume for specifed category of SFXs
