@@ -34,7 +34,7 @@ _endCallBack = null;
 /// <summary>
 /// Each half takes half the duration: 1 s gives a 0.5 s fade in, then a 0.5 s fade out.
 /// </summary>
-public void StartFadeInOut(System.Action startCallBack, Action midCallBack, Action endCallBack, float duration)
+public void StartFadeInOut(System.Action startCallBack, Action midCallBack, Action endCallBack = null, float duration = 1f)
 {
 _startCallBack = startCallBack;
 _midCallBack = midCallBack;

@@ -94,7 +94,7 @@ public class UIManager : Singleton<UIManager>
         }
     }
 
-    public void TogglePanel(GameObject panel, bool isEnable)
+    public void TogglePanel(GameObject panel, bool isEnable = true)
     {
         if (isEnable && panel != gamePausePanel)
         {

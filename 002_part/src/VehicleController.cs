@@ -44,6 +44,7 @@ public class VehicleController : Singleton<VehicleController>
         treeObstacleHitInjury = 8, wallHitInjury = 12;
 
     Vector3 movement;
+    IEnumerator _accelerationControl;
     #region monobehaviour callbacks
     private void OnEnable()
     {
@@ -290,9 +291,8 @@ public class VehicleController : Singleton<VehicleController>
     #region Player and Zombies hit VFX and controls
     void ResetProperties()
     {
-        // The coroutine is stopped by name, which matches only instances started through the
-        // string overload.
-        StopCoroutine("AccelerationControl");
+        // The coroutine is stopped through the enumerator it was started with.
+        if (_accelerationControl != null) StopCoroutine(_accelerationControl);
         _canMove = false;
         leftTrail.SetActive(false);
         rightTrail.SetActive(false);
@@ -367,10 +367,10 @@ public class VehicleController : Singleton<VehicleController>
 
     void BounceEffect(float bouncyness)
     {
-        StopCoroutine("AccelerationControl");
+        if (_accelerationControl != null) StopCoroutine(_accelerationControl);
         // The vehicle drops by speed plus bouncyness, which goes below zero and so runs backward
         // briefly, then climbs back to the previous speed over 1.5 s.
-        StartCoroutine(AccelerationControl(currentSpeed + bouncyness, 1.5f));
+        StartCoroutine(_accelerationControl = AccelerationControl(currentSpeed + bouncyness, 1.5f));
     }
 
     public void OnLeftMovePressed()
@@ -399,8 +399,8 @@ public class VehicleController : Singleton<VehicleController>
             return;
         UpdateHealth(-zombieHitByVehicleInjury);
         Singleton<CameraController>.Instance.CameraShakeZombieHit();
-        StopCoroutine("AccelerationControl");
-        StartCoroutine(AccelerationControl(0.005f, 1.5f));
+        if (_accelerationControl != null) StopCoroutine(_accelerationControl);
+        StartCoroutine(_accelerationControl = AccelerationControl(0.005f, 1.5f));
         Singleton<GamePlayManager>.Instance.VibrateThePhone();
     }
 
@@ -530,10 +530,10 @@ public class VehicleController : Singleton<VehicleController>
     void OnGamePlayStart()
     {
         _canMove = true;
-        StopCoroutine("AccelerationControl");
+        if (_accelerationControl != null) StopCoroutine(_accelerationControl);
         // Starting gameplay drops speed by almost all of it, leaving 0.005, then builds back to
         // the start speed over 2.5 s as a launch ramp.
-        StartCoroutine(AccelerationControl(currentSpeed - 0.005f, 2.5f));
+        StartCoroutine(_accelerationControl = AccelerationControl(currentSpeed - 0.005f, 2.5f));
     }
 
     void OnGamePlayOver()

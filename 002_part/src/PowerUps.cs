@@ -1,0 +1,7 @@
+public enum PowerUps
+{
+    Health,
+    Shield,
+    Shock,
+    DoubleX
+}
