@@ -64,8 +64,10 @@ _tweenAlpha.PlayReverse();
 Invoke("EndFadeInOut", _tweenAlpha.duration);
 if (_midCallBack != null)
 {
-_midCallBack();
+// Cleared before it runs, so a fade it starts keeps its own callbacks.
+System.Action midCallBack = _midCallBack;
 _midCallBack = null;
+midCallBack();
 }
 }
 

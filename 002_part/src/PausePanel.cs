@@ -16,7 +16,7 @@ public class PausePanel : MonoBehaviour
         // its peak.
         Singleton<FadeInOutPanel>.Instance.StartFadeInOut(
         null,
-        () => { Singleton<UIManager>.Instance.ToggleSettingPanel(true); },
+        () => { Singleton<UIManager>.Instance.ToggleSettingPanel(true); Singleton<UIManager>.Instance.panelBeforeSettingPanel = this.gameObject; },
         null,
         1F);
     }

@@ -19,8 +19,8 @@ public class UIManager : Singleton<UIManager>
     public GameObject quitPanel;
 
     /// <summary>
-    /// lastActivePanel is the panel restored on unpause; the pause panel itself is never recorded
-    /// here.
+    /// lastActivePanel is the panel restored on unpause; the pause panel itself, and panels opened
+    /// while it shows, are never recorded here.
     /// </summary>
     [HideInInspector]
     public GameObject
@@ -96,7 +96,7 @@ public class UIManager : Singleton<UIManager>
 
     public void TogglePanel(GameObject panel, bool isEnable = true)
     {
-        if (isEnable && panel != gamePausePanel)
+        if (isEnable && panel != gamePausePanel && !gamePausePanel.activeSelf)
         {
             lastActivePanel = panel;
         }

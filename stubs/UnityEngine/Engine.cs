@@ -63,6 +63,8 @@ namespace UnityEngine
         /// <summary>A new world for a test: no objects, prefabs, timers, input or prefs cache.</summary>
         public static void Reset()
         {
+            // The old scene is unloaded first, so its scripts get OnDisable/OnDestroy as in Unity.
+            foreach (var go in objects.Where(g => g.InScene && g.transform.parentT is null).ToList()) DestroyNow(go);
             foreach (var go in objects) { go.destroyed = true; foreach (var c in go.components) c.destroyed = true; }
             objects = new List<GameObject>(); owned.Clear();
             coroutines.Clear(); invokes.Clear(); pendingDestroys.Clear(); overlaps.Clear(); mouseDownObject = null;

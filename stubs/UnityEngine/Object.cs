@@ -41,6 +41,7 @@ namespace UnityEngine
     {
         [NonSerialized] internal readonly List<Component> components = new List<Component>();
         [NonSerialized] internal bool activeFlag = true, isPrefab;
+        [NonSerialized] bool activating;
         [NonSerialized] string tagName = "Untagged";
         [NonSerialized] readonly Transform tr;
 
@@ -65,8 +66,11 @@ namespace UnityEngine
         public void SetActive(bool value)
         {
             if (activeFlag == value || destroyed) return;
+            // As in Unity, an object cannot be switched again from its own OnEnable/OnDisable.
+            if (activating) { Debug.LogError("GameObject is already being activated or deactivated."); return; }
             activeFlag = value;
-            Engine.RefreshTree(this);
+            activating = true;
+            try { Engine.RefreshTree(this); } finally { activating = false; }
         }
 
         public T GetComponent<T>() => (T)(object)GetComponent(typeof(T));
