@@ -82,8 +82,13 @@ namespace Start
 				break;
 			case "click":
 				// NGUI sends OnClick to the tapped collider's object: UIButton runs its onClick,
-				// UICheckbox toggles.
-				Engine.Send(Find(arg), "OnClick");
+				// UICheckbox toggles. A disabled collider (a locked button) takes no tap.
+				GameObject tapped = Find(arg);
+				Collider hitBox = tapped.GetComponent<Collider>();
+				if (hitBox == null || hitBox.enabled)
+				{
+					Engine.Send(tapped, "OnClick");
+				}
 				Engine.Frame();
 				break;
 			case "send":
@@ -214,7 +219,8 @@ namespace Start
 				}
 				Vector3 p = cam.WorldToScreenPoint(go.transform.position);
 				RaycastHit hit;
-				if (p.z > 0 && Physics.Raycast(cam.ScreenPointToRay(p), out hit, 1000) && hit.transform == go.transform)
+				bool onScreen = p.z > 0 && p.x >= 0 && p.x <= Screen.width && p.y >= 0 && p.y <= Screen.height;
+				if (onScreen && Physics.Raycast(cam.ScreenPointToRay(p), out hit, 1000) && hit.transform == go.transform)
 				{
 					return p;
 				}
@@ -251,6 +257,7 @@ namespace Start
 			}
 		}
 
+		/// <summary>The engine sends OnMouseOver/OnMouseUp to what is under the mouse, as Unity does.</summary>
 		static void Mouse(GameObject go, string action)
 		{
 			Input.mousePosition = ScreenPoint(go);
@@ -258,12 +265,10 @@ namespace Start
 			{
 				Input.SetMouseButton(0, true);
 			}
-			Engine.Send(go, "OnMouseOver");
 			Engine.Frame();
 			if (action == "click" || action == "up")
 			{
 				Input.SetMouseButton(0, false);
-				Engine.Send(go, "OnMouseUp");
 				Engine.Frame();
 			}
 		}

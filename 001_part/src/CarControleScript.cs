@@ -174,7 +174,7 @@ public class CarControleScript : MonoBehaviour {
 			leftRightButton.SetActive(true);
 		}
 		speedTimer = 0.1f;
-		selectedGun = 1;
+		selectedGun = PlayerPrefs.GetInt("gunType");
 		GunSelection(selectedGun);
 	}
 	/// <summary>

@@ -15,7 +15,7 @@ public class RandomObsManagment : MonoBehaviour
 			this.gameObject.transform.GetChild (i).transform.gameObject.SetActive (false);
 		}
 
-		// The list is only ever added to, so a second call would leave duplicate indices in it.
+		numbers.Clear ();
 		for (int i = 0; i <= 8; i++) {
 			numbers.Add (i);
 		}

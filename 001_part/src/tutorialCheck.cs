@@ -12,6 +12,7 @@ public class tutorialCheck : MonoBehaviour {
 	    // 0.
 	    if(PlayerPrefs.GetInt("gameAtempt")  > 2) { 
 		tutorialmode.enabled = false;
+		PlayerPrefs.SetInt("istutorialMode", 0);
 	    } else {
 		tutorialmode.enabled = true;
 	    } 
