@@ -3,7 +3,7 @@
 // each (RandomObsManagment); zombies carry blood effects, shadow and hands (tags LHS/RHS/stick).
 using System.Collections.Generic;
 using UnityEngine;
-using static Start.Scenes.GamePlayScene;
+using static Start.Scenes.SceneParts;
 
 namespace Start.Scenes
 {
@@ -129,7 +129,7 @@ namespace Start.Scenes
 			z.AddComponent<Animator>();
 			z.AddComponent<AudioSource>().playOnAwake = false;
 			Box(z, 0.15f, 0.5f, 0.15f);
-			((Behaviour)z.AddComponent(ZombieLerp001)).enabled = false;
+			((Behaviour)z.AddComponent(GamePlayScene.ZombieLerp001)).enabled = false;
 			enemyComtrol e = z.AddComponent<enemyComtrol>();
 			e.sparkParticle = star;
 			e.zombieDie = Clip("ZombieDie");

@@ -4,6 +4,7 @@
 // (GamePlayPrefabs.cs). Placeholder art is an empty object.
 using System;
 using UnityEngine;
+using static Start.Scenes.SceneParts;
 
 namespace Start.Scenes
 {
@@ -214,30 +215,6 @@ namespace Start.Scenes
 			BoxCollider leg = Box(Obj(name, player, x, -0.07f, 0), 0.12f, 0.12f, 0.12f);
 			leg.enabled = false;
 			return leg;
-		}
-
-		internal static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = null, bool active = true)
-		{
-			GameObject go = new GameObject(name);
-			if (parent != null)
-			{
-				go.transform.SetParent(parent.transform, false);
-			}
-			go.transform.localPosition = new Vector3(x, y, z);
-			if (tag != null)
-			{
-				go.tag = tag;
-			}
-			go.SetActive(active);
-			return go;
-		}
-
-		internal static BoxCollider Box(GameObject go, float x, float y, float z)
-		{
-			BoxCollider box = go.AddComponent<BoxCollider>();
-			box.size = new Vector3(x, y, z);
-			box.isTrigger = true;
-			return box;
 		}
 	}
 }

@@ -1,6 +1,7 @@
 // Scene "GamePlay": the NGUI root and its panels (splash, menu, shop and its popups, settings, pause,
 // game over, quit, HUD), their faders, and every button wired to the method its name gives.
 using UnityEngine;
+using static Start.Scenes.SceneParts;
 
 namespace Start.Scenes
 {

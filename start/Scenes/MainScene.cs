@@ -3,6 +3,7 @@
 // This file: the managers, the two state machines and the audio items; MainSceneUI.cs the UI and the
 // VR cameras; MainSceneWorld.cs the car, the road and the prefabs; MainClips.cs the clip stand-ins.
 using UnityEngine;
+using static Start.Scenes.SceneParts;
 
 namespace Start.Scenes
 {
@@ -93,32 +94,6 @@ namespace Start.Scenes
 		}
 
 		// ---- helpers ------------------------------------------------------------------------
-
-		static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = null, bool active = true)
-		{
-			GameObject go = new GameObject(name);
-			if (parent != null)
-			{
-				go.transform.SetParent(parent.transform, false);
-			}
-			go.transform.localPosition = new Vector3(x, y, z);
-			if (tag != null)
-			{
-				go.tag = tag;
-			}
-			if (!active)
-			{
-				go.SetActive(false);
-			}
-			return go;
-		}
-
-		static BoxCollider Box(GameObject go, float x, float y, float z)
-		{
-			BoxCollider box = go.AddComponent<BoxCollider>();
-			box.size = new Vector3(x, y, z);
-			return box;
-		}
 
 		static UILabel Label(string name, GameObject parent, string text, float x = 0, float y = 0)
 		{

@@ -1,6 +1,7 @@
 // Scene "Main": the NGUI panels under the UI camera, their buttons and labels, and the VR cameras,
 // skybox, eye images and gaze reticle (see MainScene.cs).
 using UnityEngine;
+using static Start.Scenes.SceneParts;
 using UnityEngine.UI;
 
 namespace Start.Scenes

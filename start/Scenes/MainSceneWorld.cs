@@ -3,6 +3,7 @@
 // the pools copy (zombies, bullet, power-ups, tree). Sizes are in the units the scripts use: the
 // road is about 0.8 wide at y -1.95, the car starts at z 0 and drives along +z (see MainScene.cs).
 using UnityEngine;
+using static Start.Scenes.SceneParts;
 
 namespace Start.Scenes
 {

@@ -89,6 +89,7 @@ namespace UnityEngine
             foreach (var mb in LiveBehaviours()) if (mb.enabledState && mb.started && !mb.destroyed) Call(mb, "Update");
             RunCoroutines(false);
             foreach (var mb in LiveBehaviours()) if (mb.enabledState && mb.started && !mb.destroyed) Call(mb, "LateUpdate");
+            RunStarts(); // a script made this frame has its Start before its first trigger message
             Triggers();
             RunCoroutines(true);
             RunInvokes();
