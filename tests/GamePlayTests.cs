@@ -8,16 +8,8 @@ using Start;
 using UnityEngine;
 using Xunit;
 
-public class GamePlayTests : IDisposable
+public class GamePlayTests : SceneTests
 {
-	readonly List<string> _out = new List<string>();
-	readonly string _prefs = Path.GetTempFileName();
-
-	public void Dispose()
-	{
-		File.Delete(_prefs);
-	}
-
 	// ---- driving the scene --------------------------------------------------------------------
 
 	/// <summary>A first launch of the app, with these saved values ("key", int, ...).</summary>
@@ -40,14 +32,6 @@ public class GamePlayTests : IDisposable
 	{
 		Launch(new object[] { "gameAtempt", 3 }.Concat(prefs).ToArray());
 		Run("seconds 2.1", "click GO", "seconds 4.5");
-	}
-
-	void Run(params string[] commands)
-	{
-		foreach (string c in commands)
-		{
-			Host.Execute(c);
-		}
 	}
 
 	/// <summary>Runs frames until `done` holds, for at most `seconds` of game time.</summary>

@@ -8,30 +8,14 @@ using Start;
 using UnityEngine;
 using Xunit;
 
-public class MainTests : IDisposable
+public class MainTests : SceneTests
 {
-	readonly List<string> _out = new List<string>();
-	readonly string _prefs = Path.GetTempFileName();
-
-	public void Dispose()
-	{
-		File.Delete(_prefs);
-	}
-
 	// ---- driving the scene --------------------------------------------------------------------
 
 	void Launch(bool vr = false, string device = "accel")
 	{
 		Engine.Output = _out.Add;
 		Host.Start("Main", _prefs, 1, vr, device);
-	}
-
-	void Run(params string[] commands)
-	{
-		foreach (string c in commands)
-		{
-			Host.Execute(c);
-		}
 	}
 
 	/// <summary>Launch, splash, instruction Go: the start panel shows.</summary>

@@ -1,9 +1,7 @@
-// Scene "Main": stand-ins for what the scene's animation clips and one NGUI component would do; no
-// game logic. MainKickClip stands in for the player's kick clip swinging a leg, MainZombieFightClip for
-// a climbed zombie's fight clip swinging its hands, MainPressTrigger for NGUI's UIEventTrigger
-// (onPress/onRelease) on the steering buttons.
+// Scene "Main": stand-ins for what the scene's animation clips would do; no game logic. MainKickClip
+// stands in for the player's kick clip swinging a leg, MainZombieFightClip for a climbed zombie's
+// fight clip swinging its hands.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Start.Scenes
@@ -99,19 +97,6 @@ namespace Start.Scenes
 				_hand.position = Singleton<PlayerController>.Instance.transform.position;
 				_hand.GetComponent<Collider>().enabled = true;
 			}
-		}
-	}
-
-	/// <summary>NGUI sends OnPress(true) when the button is pressed and OnPress(false) when it is
-	/// released (host: `send Left OnPress true`).</summary>
-	public class MainPressTrigger : MonoBehaviour
-	{
-		public List<EventDelegate> onPress = new List<EventDelegate>();
-		public List<EventDelegate> onRelease = new List<EventDelegate>();
-
-		void OnPress(bool isPressed)
-		{
-			EventDelegate.Execute(isPressed ? onPress : onRelease);
 		}
 	}
 }

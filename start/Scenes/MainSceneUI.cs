@@ -271,7 +271,7 @@ namespace Start.Scenes
 
 		static void Press(GameObject button, EventDelegate onPress, EventDelegate onRelease)
 		{
-			MainPressTrigger trigger = button.AddComponent<MainPressTrigger>();
+			UIEventTrigger trigger = button.AddComponent<UIEventTrigger>();
 			trigger.onPress.Add(onPress);
 			trigger.onRelease.Add(onRelease);
 		}

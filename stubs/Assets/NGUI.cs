@@ -1,4 +1,4 @@
-// Stand-in for NGUI (Tasharen Entertainment): widgets, panel, anchor, button, checkbox, slider,
+// Stand-in for NGUI (Tasharen Entertainment): widgets, panel, anchor, button, checkbox, event trigger, slider,
 // UI camera, event delegates and NGUIMath. Real state only; nothing is drawn.
 // Written from the callers and NGUI's public documentation.
 using System;
@@ -146,6 +146,19 @@ public class UICheckbox : MonoBehaviour
         mChecked = state;
         if (checkSprite != null) checkSprite.alpha = state ? 1f : 0f;
         if (eventReceiver != null && !string.IsNullOrEmpty(functionName)) eventReceiver.SendMessage(functionName, state);
+    }
+}
+
+/// <summary>Runs onPress when its object is pressed and onRelease when released (NGUI sends
+/// OnPress(bool); host: `send Left OnPress true`).</summary>
+public class UIEventTrigger : MonoBehaviour
+{
+    public List<EventDelegate> onPress = new List<EventDelegate>();
+    public List<EventDelegate> onRelease = new List<EventDelegate>();
+
+    void OnPress(bool isPressed)
+    {
+        EventDelegate.Execute(isPressed ? onPress : onRelease);
     }
 }
 
