@@ -11,9 +11,8 @@ namespace Start
 {
 	public static class Host
 	{
-		// Start options the scene builders read.
+		// The start option the scene builders read.
 		public static bool Vr;
-		public static string Device = "accel";
 
 		static Dictionary<string, string> _screen = new Dictionary<string, string>();
 
@@ -26,7 +25,6 @@ namespace Start
 		{
 			Engine.Reset();
 			Vr = vr;
-			Device = device;
 			SystemInfo.supportsGyroscope = device == "gyro";
 			SystemInfo.supportsAccelerometer = device == "gyro" || device == "accel";
 			SystemInfo.supportsVibration = device != "none";
