@@ -653,6 +653,18 @@ public class MainTests : SceneTests
 	}
 
 	[Fact]
+	public void EveryObstacleLayoutShowsFiveOfTheNineSlots()
+	{
+		Play();
+		ObstacleManager obstacles = Find("LeftObstacles").GetComponent<ObstacleManager>();
+		for (int i = 0; i < 4; i++)
+		{
+			obstacles.RandomObsSetup();
+			Assert.Equal(5, obstacles.transform.Cast<Transform>().Count(t => t.gameObject.activeSelf));
+		}
+	}
+
+	[Fact]
 	public void TutorialStepsComeInOrderOnly()
 	{
 		Menu();

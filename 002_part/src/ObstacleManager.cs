@@ -31,10 +31,9 @@ public class ObstacleManager : MonoBehaviour
             this.gameObject.transform.GetChild(i).transform.gameObject.SetActive(false);
         }
         //Puts all the number of the gameobject in the array list
+        numbers.Clear();
         for (int i = 0; i <= 8; i++)
         {
-            // The list is never cleared, so a second call adds indices 0 to 8 again and can pick a
-            // child twice.
             numbers.Add(i);
         }
         //Randomize the number of the gameobject in the array list
