@@ -12,23 +12,23 @@ public class MainTests : SceneTests
 {
 	// ---- driving the scene --------------------------------------------------------------------
 
-	void Launch(bool vr = false, string device = "accel")
+	void Launch(bool vr = false, string device = "accel", int seed = 1)
 	{
 		Engine.Output = _out.Add;
-		Host.Start("Main", _prefs, 1, vr, device);
+		Host.Start("Main", _prefs, seed, vr, device);
 	}
 
 	/// <summary>Launch, splash, instruction Go: the start panel shows.</summary>
-	void Menu(bool vr = false, string device = "accel")
+	void Menu(bool vr = false, string device = "accel", int seed = 1)
 	{
-		Launch(vr, device);
+		Launch(vr, device, seed);
 		Run("seconds 3", "click Go", "seconds 1");
 	}
 
 	/// <summary>From the menu into play, through the first run's tutorial outside VR.</summary>
-	void Play(bool vr = false, string device = "accel")
+	void Play(bool vr = false, string device = "accel", int seed = 1)
 	{
-		Menu(vr, device);
+		Menu(vr, device, seed);
 		if (vr)
 		{
 			Run("click Start", "seconds 3.5");
@@ -196,7 +196,8 @@ public class MainTests : SceneTests
 	[Fact]
 	public void M6_ShootingKillsAZombieAheadForOnePoint()
 	{
-		Play();
+		// Seed 2 lays out a road where a bullet reaches a zombie before the car does.
+		Play(seed: 2);
 		bool wounded = false;
 		Assert.True(Until(() => (wounded |= AudioController.IsPlaying("ZombieHit")) || Text("Kills") != "000", 15, "click ShootButton", "frames 15"));
 		Assert.False(wounded);
