@@ -346,6 +346,12 @@ public class GamePlayTests : SceneTests
 		Assert.False(Active("SplashPanel") || Active("PausePanel"));
 		Assert.Equal(shown == "HudPanel", Active("GamePlay"));
 		Assert.Equal(shown == "ShopPanel", Active("ShopPanel") && !Active("MenuPanel"));
+		if (shown == "ShopPanel")
+		{
+			// The shop opens once: a later restart from pause lands in play.
+			Run("click backTomenu", "seconds 1", "click GO", "seconds 4.5", "click pause", "click reloadfromPause", "seconds 1");
+			Assert.True(Active("HudPanel") && !Active("ShopPanel"));
+		}
 	}
 
 	[Fact]

@@ -794,7 +794,7 @@ public class UIControl : MonoBehaviour
 
     /// <summary>
     /// backFromGameOver is static. When it is set, the scene reload from Store lands in the shop
-    /// instead of the menu.
+    /// instead of the menu; it is cleared there, so later reloads do not open the shop again.
     /// </summary>
     public void Nosplash()
     {
@@ -802,6 +802,7 @@ public class UIControl : MonoBehaviour
 
         if (backFromGameOver)
         {
+            backFromGameOver = false;
             menuPanel.SetActive(false);
             shopPanel.SetActive(true);
         }
