@@ -155,6 +155,7 @@ public class MainTests : SceneTests
 		for (int i = 0; i < 3; i++)
 		{
 			Assert.Equal(prompts[i], Text("Message"));
+			Assert.False(Active("GamePlayPanel"));
 			Assert.Equal(GameState.Pause, S<GameManager>().gameState);
 			float z = Car.vehicle.position.z;
 			Run("seconds 2");
@@ -164,6 +165,10 @@ public class MainTests : SceneTests
 		Assert.True(Active("GamePlayPanel"));
 		Assert.False(Active("TutorialPanel"));
 		Assert.Equal(GameState.Play, S<GameManager>().gameState);
+		int distance = int.Parse(Text("Distance"));
+		Run("seconds 1");
+		Assert.True(int.Parse(Text("Distance")) > distance);
+		Assert.DoesNotContain(_out, l => l.StartsWith("Error"));
 		Run("pause");
 		Assert.Contains("\"tutorialPlayed\":true", Saved());
 	}
@@ -337,11 +342,18 @@ public class MainTests : SceneTests
 		Run("seconds 2.6");
 		Assert.True(Active("GameOverPanel"));
 		Assert.Equal("MenuBackGround", Music);
-		Assert.Equal(S<ScoreManager>().HighestDistance.ToString("0000"), Text("Score"));
+		string score = Text("Score");
+		Assert.Equal(S<ScoreManager>().HighestDistance.ToString("0000"), score);
 		Run("tilt 0", "click " + button);
 		Assert.True(AudioController.IsPlaying("ButtonClick"));
 		Run("seconds 4");
 		Assert.True(Active(panel));
+		if (button == "OverOptions")
+		{
+			// Back from Options the panel still shows the run's score.
+			Run("click Back", "seconds 4");
+			Assert.Equal(score, Text("Score"));
+		}
 	}
 
 	[Fact]

@@ -6,10 +6,14 @@ public class GameOverPanel : MonoBehaviour {
 	public UILabel highScore;
 
 	/// <summary>
-	/// The scores are read each time the panel is shown, so they reflect the run that just ended.
+	/// The scores are read when the panel is shown at game over, while the run's game play is still
+	/// up, so they reflect the run that just ended. Shown again on the way back from Options, after
+	/// the reset has zeroed the distance, it keeps them.
 	/// </summary>
 	void OnEnable () {
-		UpdateScore();
+		if (GamePlayManager.Instance.gamePlay.activeSelf) {
+			UpdateScore();
+		}
 	}
 
 	/// <summary>

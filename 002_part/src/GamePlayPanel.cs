@@ -43,9 +43,10 @@ public class GamePlayPanel : MonoBehaviour {
 	/// Adds listeners when UI is shown on sceen.
 	/// </summary>
 	void OnEnable () {
-		// Show tutorial if required
+		// Show tutorial if required. It hides this panel, which cannot be done while the panel is
+		// being activated, so it starts on the next frame.
 		if (TutorialManager.Instance.isPlaying && !GameManager.Instance.inVrMode) {
-			TutorialManager.Instance.StartTutorial ();
+			TutorialManager.Instance.Invoke ("StartTutorial", 0);
 		} else {
 			// The distance polling loop starts only when no tutorial runs; the tutorial path
 			// leaves the label to the one-off refresh below.
