@@ -142,6 +142,12 @@ public class GamePlayTests : SceneTests
 		Assert.Equal(Car.transform.localPosition.z - 0.72f, Host.Find("MainCamera").transform.position.z, 1);
 		Assert.Equal(UI.carDist.ToString(), Text("DistanceText"));
 		Assert.True(UI.carDist > 100);
+
+		// Nearly ten thousand frames past top speed the divisor holds at 2: forward, at most 0.15 a frame.
+		Car.increaseFactor = 0.0025f;
+		float z = Car.transform.localPosition.z;
+		Run("frames 60");
+		Assert.InRange(Car.transform.localPosition.z - z, 0.1f, 9.01f);
 	}
 
 	[Fact]
@@ -164,7 +170,7 @@ public class GamePlayTests : SceneTests
 	[Fact]
 	public void G6_ZombiesAreHitByTheCarOrClimbAndAreKicked()
 	{
-		Play();
+		Play("totalShield", 1);
 		Assert.Contains(GameObject.FindGameObjectsWithTag("Zombie1"), z => z.transform.parent == Car.GamePlayObj.transform && z.transform.position.z > Car.transform.position.z + 3);
 		Quiet();
 		GameObject runner = Spawn(Car.zombie1, 0, 0.8f);
@@ -186,6 +192,18 @@ public class GamePlayTests : SceneTests
 		Assert.Equal(3, Car.totalKillCount);
 		Assert.Equal(0, Pref("rid"));
 		Assert.False(Active("RightKick"));
+
+		// A zombie kicked to death is not killed again while it goes: here by a shock going off a few frames later.
+		Spawn(Car.zombie2, -0.25f, 1);
+		Assert.True(Until(() => Active("LeftKick"), 3));
+		Run("click powerUpsP2", "seconds 1.1", "touch LeftKick", "frames 47", "touch LeftKick", "seconds 0.5");
+		Assert.Equal(5, Car.totalKillCount);
+
+		// Under a shield no zombie climbs: a side zombie the car brushes past is not thrown, it is left behind and removed.
+		Run("click powerUpsP1");
+		GameObject side = Spawn(Zombie3Prefab, -0.5f, 1.5f, 90);
+		Run("tilt -1 -1 0", "frames 30", "tilt 0 -1 0");
+		Assert.True(Until(() => side == null, 2));
 	}
 
 	[Fact]
@@ -195,11 +213,13 @@ public class GamePlayTests : SceneTests
 		Quiet();
 		GameObject tree = Spawn(Car.TreeObstacle, 0, 0.6f);
 		Assert.True(Until(() => tree.transform.GetChild(2).gameObject.activeSelf, 1));
+		float z = Car.transform.position.z;
 		Assert.Equal(0.7f, Car.myHealth, 3);
 		Assert.Contains("Vibrate", _out);
 		Assert.True(Car.carCameraScript.isStopEnvi || Car.carCameraScript.shake_intensity > 0);
 		Assert.True(Until(() => Active("BloodPatch"), 0.2f));
 		Assert.True(Until(() => tree == null, 0.6f));
+		Assert.True(Car.transform.position.z >= z);
 
 		GameObject wall = Spawn(Car.pathPrefab1.transform.GetChild(2).GetChild(3).gameObject, -0.1f, 0.6f);
 		Vector3 place = wall.transform.position;
@@ -284,7 +304,9 @@ public class GamePlayTests : SceneTests
 		Car.totalKillCount = 3;
 		Assert.True(Until(() => Pref("gameOver") == 1, 2));
 		Assert.False(Active("HudPanel"));
-		Run("seconds 1.2");
+		// The camera closes in on the car and stays behind it.
+		Transform cam = Host.Find("MainCamera").transform;
+		Assert.False(Until(() => cam.position.z >= Car.transform.position.z, 1.2f));
 		Assert.False(Active("GameOverPanel"));
 		Run("seconds 0.2");
 		Assert.True(Active("GameOverPanel") && !Active("GamePlay"));
@@ -407,6 +429,8 @@ public class GamePlayTests : SceneTests
 		Assert.Equal("0", Text("SilverCoins"));
 		Run("click buy1Gun3");
 		Assert.True(Active("NoSilverPopup"));
+		Run("frames 25", "click canceSilverCoinPopup", "click buy2Gun3", "frames 1");
+		Assert.True(Host.Find("NoSilverPopup").GetComponent<UIPanel>().alpha < 0.5f);
 		Run("click canceSilverCoinPopup", "click cancelGun3PopUp", "frames 25");
 		Assert.False(Active("NoSilverPopup") || Active("Gun3Popup"));
 		Assert.Equal(1, Host.Find("ShopPanel").GetComponent<UIPanel>().alpha);

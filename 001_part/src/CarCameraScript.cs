@@ -90,8 +90,8 @@ public class CarCameraScript : MonoBehaviour
 				case 1:					// GameOver일때는 거리가 더 가까워진다.
 					
 					// The else branch above first adds 0.001, so the net approach is 0.011 per
-					// frame, with no lower limit.
-					zDist -= 0.012f;
+					// frame, down to 0.3 so the camera stays behind the car.
+					zDist = Mathf.Max(zDist - 0.012f, 0.3f);
 					
 					transform.localPosition = new Vector3(transform.localPosition.x, transform.localPosition.y, car.transform.localPosition.z - zDist);
 					transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(6, car.transform.localPosition.x * 30, 0), Time.deltaTime*4);

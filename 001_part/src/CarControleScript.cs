@@ -179,9 +179,11 @@ public class CarControleScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// Sending the app to the background opens the pause panel and hands the resume countdown to
-	/// the UI.
+	/// the UI; coming back leaves it as it is.
 	/// </summary>
-	public virtual void OnApplicationPause(){
+	public virtual void OnApplicationPause(bool pauseStatus){
+		if(!pauseStatus)
+			return;
 		PlayerPrefs.SetInt("isPause",1);
 		pausePanel.SetActive(true);
 		hudPanel.SetActive(false);
@@ -535,7 +537,7 @@ public class CarControleScript : MonoBehaviour {
 				temp.transform.tag = "Ak47Gun";
 				PlayerPrefs.SetInt("gun4Bullet",PlayerPrefs.GetInt("gun4Bullet")-1);
 				if(PlayerPrefs.GetInt("isSound") == 1)
-					audio.PlayOneShot(thirdM4GunShot);
+					audio.PlayOneShot(forthAK47GunShot);
 			}
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -548,7 +550,7 @@ public class CarControleScript : MonoBehaviour {
 		if(delay && PlayerPrefs.GetInt("gun3Bullet") > 0){
 			muzzleFlash.SetActive(true);
 			if(PlayerPrefs.GetInt("isSound") == 1)
-				audio.PlayOneShot(forthAK47GunShot);
+				audio.PlayOneShot(thirdM4GunShot);
 			delay = false;
 			GameObject temp = null;
 			temp = Instantiate(bullet,gunPoint.transform.position,Quaternion.identity) as GameObject;
@@ -621,7 +623,7 @@ public class CarControleScript : MonoBehaviour {
 									carXpos = 0.4f;
 								if(carXpos < -0.4f)
 									carXpos = -0.4f;
-								transform.localPosition = Vector3.Lerp(new Vector3(transform.localPosition.x,transform.localPosition.y,transform.localPosition.z),new Vector3(carXpos,y,z), smoothTime);
+								transform.localPosition = Vector3.Lerp(new Vector3(transform.localPosition.x,transform.localPosition.y,transform.localPosition.z),new Vector3(carXpos,y,transform.localPosition.z), smoothTime);
 								carBody.transform.eulerAngles = new Vector3(0, 0,carZangle);
 							break;
 						}
@@ -668,13 +670,13 @@ public class CarControleScript : MonoBehaviour {
 	}
 	/// <summary>
 	/// The speed builds by 0.03 each frame until it is capped at 0.3; while the camera marks the
-	/// scene as stopped it falls by 0.18 each frame.
+	/// scene as stopped it falls by 0.18 each frame, down to 0.
 	/// </summary>
 	public virtual void carSpeedCalculation (){
 						if(carCameraScript.isStopEnvi == false)
 							speedTimer += 0.030f;
 						else
-							speedTimer -= 0.18f;
+							speedTimer = Mathf.Max(speedTimer - 0.18f, 0);
 						// During the ramp-up the step is speedTimer/10, at most 0.03 per frame.
 						if(speedTimer < 0.3f){
 							transform.Translate(0,0,speedTimer/10);
@@ -683,8 +685,8 @@ public class CarControleScript : MonoBehaviour {
 							// Past the cap the divisor shrinks by 0.001 each frame, so the step
 							// 0.3/increaseFactor keeps rising. Example: with the divisor at 10 the
 							// step is 0.03; after 5000 frames the divisor is 5 and the step is
-							// 0.06.
-							increaseFactor -= 0.001f;
+							// 0.06. It stops at 2 (0.15), so bullets (0.2 a frame) still outrun the car.
+							increaseFactor = Mathf.Max(increaseFactor - 0.001f, 2);
 							speedTimer = 0.3f;
 							isStartGame = false;
 							transform.Translate(0,0,speedTimer/increaseFactor);
@@ -724,10 +726,12 @@ public class CarControleScript : MonoBehaviour {
 								if(Input.GetMouseButton(0) && selectedGun == 3){
 									fireBullet3();
 								}
+								if(Input.GetMouseButtonDown(0)){
 								animator.SetBool("isShoot",true);
 								animator.SetBool("isLeftKick",false);
 								animator.SetBool("isRightKick",false);
 								StartCoroutine(decableAnimationShoot());
+								}
 							}
 							if(hit.transform.gameObject.name == "TutorialLeftKick"){
 								if(Input.GetMouseButtonDown(0)){

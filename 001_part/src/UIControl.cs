@@ -1065,7 +1065,7 @@ public class UIControl : MonoBehaviour
 
     public void cancelGun4PopUp()
     {
-        (panelPurchageGun4.transform.GetComponent(typeof(FadeinPopUp)) as FadeinPopUp).enabled = true;
+        (panelPurchageGun4.transform.GetComponent(typeof(FadeinPopUp)) as FadeinPopUp).enabled = false;
         panelPurchageGun4.SetActive(false);
        
         (shopPanel.transform.GetComponent(typeof(FadeOutShop)) as FadeOutShop).enabled = true;
@@ -1110,7 +1110,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1129,7 +1129,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1148,7 +1148,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1167,7 +1167,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1186,7 +1186,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1205,7 +1205,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1224,7 +1224,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1243,7 +1243,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1262,7 +1262,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1281,7 +1281,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1300,7 +1300,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1319,7 +1319,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1338,7 +1338,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1357,7 +1357,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
 
@@ -1376,7 +1376,7 @@ public class UIControl : MonoBehaviour
             noEnoughSilverPopup.SetActive(true);
             noEnoughSilverPopup.GetComponent<UIPanel>().alpha = 0;
 
-            noEnoughSilverPopup.SetActive(true);
+            (noEnoughSilverPopup.transform.GetComponent(typeof(FedIn)) as FedIn).timer = 0;
         }
     }
     #endregion
@@ -1404,7 +1404,7 @@ public class UIControl : MonoBehaviour
         {
             PlayerPrefs.SetInt("totalGoldenCoins", PlayerPrefs.GetInt("totalGoldenCoins") - 100);
             PlayerPrefs.SetInt("totalHealth", PlayerPrefs.GetInt("totalHealth") + 2);
-            PowerhealthText.text = "+" + PlayerPrefs.GetInt("totalHealth");
+            HealthCountManage();
             totalGoldenCoin.text = "+" + PlayerPrefs.GetInt("totalGoldenCoins");
            
         }
@@ -1424,7 +1424,7 @@ public class UIControl : MonoBehaviour
         {
             PlayerPrefs.SetInt("totalGoldenCoins", PlayerPrefs.GetInt("totalGoldenCoins") - 150);
             PlayerPrefs.SetInt("totalShock", PlayerPrefs.GetInt("totalShock") + 2);
-            PowershockText.text = "+" + PlayerPrefs.GetInt("totalShock");
+            ShockCountManage();
             totalGoldenCoin.text = "+" + PlayerPrefs.GetInt("totalGoldenCoins");
         }
         else
@@ -1441,7 +1441,7 @@ public class UIControl : MonoBehaviour
         {
             PlayerPrefs.SetInt("totalGoldenCoins", PlayerPrefs.GetInt("totalGoldenCoins") - 200);
             PlayerPrefs.SetInt("totalShield", PlayerPrefs.GetInt("totalShield") + 2);
-            PowershieldText.text = "+" + PlayerPrefs.GetInt("totalShield");
+            ShieldCountManage();
             totalGoldenCoin.text = "+" + PlayerPrefs.GetInt("totalGoldenCoins");
         }
         else
@@ -1458,7 +1458,7 @@ public class UIControl : MonoBehaviour
         {
             PlayerPrefs.SetInt("totalGoldenCoins", PlayerPrefs.GetInt("totalGoldenCoins") - 300);
             PlayerPrefs.SetInt("2x", PlayerPrefs.GetInt("2x") + 2);
-            PowerxText.text = "+" + PlayerPrefs.GetInt("2x");
+            xCountManage();
             totalGoldenCoin.text = "+" + PlayerPrefs.GetInt("totalGoldenCoins");
         }
         else

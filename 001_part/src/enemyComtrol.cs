@@ -306,8 +306,8 @@ public class enemyComtrol : MonoBehaviour
 			if(coll.gameObject.name == "LeftLeg" && gameObject.name == "zombie2(Clone)")
 			{
 				// Zombie2 starts with 2 health: the first kick leaves 1 and plays the hit spark,
-				// the second kick leaves 0 and kills it. A value below zero from any further
-				// trigger goes to the else branch and repeats the kill.
+				// the second kick leaves 0 and kills it. The kill tags it "HIted", so no further
+				// kick in its 0.4 seconds reaches these branches again.
 				myHelth--;
 				
 				if(myHelth == 1)
@@ -319,6 +319,7 @@ public class enemyComtrol : MonoBehaviour
 					
 				else if(myHelth == 0)
 				{
+					gameObject.tag = "HIted";
 					// The left slot is freed first so another zombie can climb on the left while
 					// this one is dying.
 					PlayerPrefs.SetInt("lid", 0);											
@@ -397,6 +398,7 @@ public class enemyComtrol : MonoBehaviour
 					
 				else if(myHelth == 0)
 				{
+					gameObject.tag = "HIted";
 					PlayerPrefs.SetInt("rid", 0);
 					Destroy(gameObject, 0.4f);
 					audio.PlayOneShot(zombieDie);
@@ -474,6 +476,7 @@ public class enemyComtrol : MonoBehaviour
 
 				else if(myHelth == 0)
 				{
+					gameObject.tag = "HIted";
 					PlayerPrefs.SetInt("lid", 0);
 					audio.PlayOneShot(zombieDie);
 					animator.SetBool("isZombie3Hited", true);
@@ -549,6 +552,7 @@ public class enemyComtrol : MonoBehaviour
 					
 				else if(myHelth == 0)
 				{
+					gameObject.tag = "HIted";
 					PlayerPrefs.SetInt("rid", 0);
 					audio.PlayOneShot(zombieDie);
 					animator.SetBool("isZombie3Hited", true);
@@ -757,6 +761,10 @@ public class enemyComtrol : MonoBehaviour
 			}
 			
 			
+			
+			// Only a zombie the car has killed is thrown; a side or climbed zombie is left as it is.
+			if(gameObject.tag != "HIted")
+			return;
 			
 			//determinies which graphical skeleton of car to on according to zombie's x position (from right, middle or left)
 			if(transform.localPosition.x - car.transform.localPosition.x > (0.07f))
