@@ -136,6 +136,8 @@ public class MainTests : SceneTests
 		Run("seconds 20");
 		Assert.True(Car.vehicle.position.z > 24);
 		Assert.True(ActiveClones("Zombie1") > 0);
+		// Props come once a second, the generator's interval, not every frame.
+		Assert.Equal(1, Find("ZombiesManager").GetComponent<PropsGenerator>().timeSpan);
 		Assert.Equal(2 * PathLength(), Find("Path1").transform.position.z, 3);
 		Assert.InRange(Find("Path1").transform.GetChild(2).Cast<Transform>().Count(t => t.gameObject.activeSelf), 1, 5);
 	}
@@ -152,15 +154,31 @@ public class MainTests : SceneTests
 		Run("click Start", "seconds 4.5");
 		string[] prompts = { "Tap to shoot", "Tap to kick left", "Tap to kick right" };
 		string[] buttons = { "TutorialShoot", "TutorialLeftKick", "TutorialRightKick" };
-		for (int i = 0; i < 3; i++)
+		// Each press shoots or kicks once.
+		int actions = 0;
+		EventManager.GameEvent act = () => actions++;
+		EventManager.Shoot += act;
+		EventManager.LeftKick += act;
+		EventManager.RightKick += act;
+		try
 		{
-			Assert.Equal(prompts[i], Text("Message"));
-			Assert.False(Active("GamePlayPanel"));
-			Assert.Equal(GameState.Pause, S<GameManager>().gameState);
-			float z = Car.vehicle.position.z;
-			Run("seconds 2");
-			Assert.Equal(z, Car.vehicle.position.z);
-			Run("click " + buttons[i], "seconds 1.5");
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.Equal(prompts[i], Text("Message"));
+				Assert.False(Active("GamePlayPanel"));
+				Assert.Equal(GameState.Pause, S<GameManager>().gameState);
+				float z = Car.vehicle.position.z;
+				Run("seconds 2");
+				Assert.Equal(z, Car.vehicle.position.z);
+				Run("click " + buttons[i], "seconds 1.5");
+				Assert.Equal(i + 1, actions);
+			}
+		}
+		finally
+		{
+			EventManager.Shoot -= act;
+			EventManager.LeftKick -= act;
+			EventManager.RightKick -= act;
 		}
 		Assert.True(Active("GamePlayPanel"));
 		Assert.False(Active("TutorialPanel"));
@@ -196,6 +214,9 @@ public class MainTests : SceneTests
 		Assert.True(Car.currentSpeed > 0.05f);
 		Run("gyro -3 0 0", "seconds 2");
 		Assert.True(Car.currentSpeed < Car.speedAt0);
+		// A restart launches the car to its start speed, not to the last run's speed.
+		Run("gyro 3 0 0", "seconds 1", "gyro 0 0 0", "click Pause", "seconds 1", "click Restart", "seconds 7");
+		Assert.Equal(0.02f, Car.currentSpeed, 4);
 	}
 
 	[Fact]
@@ -225,8 +246,30 @@ public class MainTests : SceneTests
 		Run("frames 3");
 		Assert.NotEqual(0, Find("Player").transform.localEulerAngles.z);
 		int kills = S<ScoreManager>().NoOfZombiesKilled;
-		Assert.True(Until(() => !Active(kick), 4, "click " + kick, "seconds 0.5"));
-		Assert.True(S<ScoreManager>().NoOfZombiesKilled > kills);
+		// A shock ending after the kicks killed the zombie does not kill it again: its side is freed once.
+		int freed = 0;
+		ZombiesManager.ZombieClimb free = () => freed++;
+		if (kick == "LeftKick")
+		{
+			ZombiesManager.OnLeftSideClimbedZombieKilled += free;
+		}
+		else
+		{
+			ZombiesManager.OnRightSideClimbedZombieKilled += free;
+		}
+		try
+		{
+			Run("send PowerUpsManager PowerUpCollected Shock", "click Shock");
+			Assert.True(Until(() => !Active(kick), 4, "click " + kick, "seconds 0.5"));
+			Assert.True(S<ScoreManager>().NoOfZombiesKilled > kills);
+			Run("seconds 2");
+			Assert.Equal(1, freed);
+		}
+		finally
+		{
+			ZombiesManager.OnLeftSideClimbedZombieKilled -= free;
+			ZombiesManager.OnRightSideClimbedZombieKilled -= free;
+		}
 	}
 
 	[Fact]
@@ -443,6 +486,9 @@ public class MainTests : SceneTests
 		Run(commands.Split(';'));
 		Assert.Contains("\"tutorialPlayed\":true", Saved());
 		Assert.Equal(S<ScoreManager>().NoOfZombiesKilled, Newtonsoft.Json.JsonConvert.DeserializeObject<GameData>(Saved()).TotalZombiesKilled);
+		// The next start loads what was saved.
+		Launch();
+		Assert.True(S<DataManager>().gameData.tutorialPlayed);
 	}
 
 	[Fact]
@@ -471,6 +517,15 @@ public class MainTests : SceneTests
 		Run("send PowerUpsManager PowerUpCollected DoubleX");
 		Assert.True(S<PowerUpsManager>().isDoubleXEnable);
 		Assert.Equal("x00", Text("DoubleX/Counter"));
+		// Picked up again while it runs, double X runs its full time from then.
+		Run("seconds 6", "send PowerUpsManager PowerUpCollected DoubleX", "seconds 6");
+		Assert.True(S<PowerUpsManager>().isDoubleXEnable);
+		// Pause shows the UI with the gaze camera back at its start; after a restart one auto-shoot
+		// loop fires, five bullets a second that fly one second.
+		Run("click Pause", "seconds 1");
+		Assert.Equal(Vector3.zero, Find("VRUICamera").transform.localEulerAngles);
+		Run("click Restart", "seconds 4", "frames 7");
+		Assert.InRange(Engine.SceneObjects.Count(g => g.name == "Bullet" && g.activeInHierarchy), 1, 5);
 	}
 
 	[Fact]
@@ -606,7 +661,8 @@ public class MainTests : SceneTests
 	[Fact]
 	public void ShockKillsClimbedZombiesForTwoPoints()
 	{
-		Play();
+		// Seed 3 lays out a road where no zombie climbs just as the shock ends.
+		Play(seed: 3);
 		Assert.True(Until(() => S<ZombiesManager>().isZombieClimbedToLeftSide || S<ZombiesManager>().isZombieClimbedToRightSide, 60, "click ShootButton", "frames 30"));
 		Run("seconds 0.6", "send PowerUpsManager PowerUpCollected Shock", "click Shock");
 		int before = S<ScoreManager>().NoOfZombiesKilled;

@@ -43,7 +43,8 @@ public class BulletController : MonoBehaviour {
 	}
 	
 	void OnDisable() {
-
+		// A bullet back in the pool keeps no pending Dispose that could return it again.
+		CancelInvoke();
 	}
 
 	/// <summary>

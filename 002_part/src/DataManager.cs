@@ -22,7 +22,6 @@ public class DataManager : Singleton<DataManager> {
 	}
 
 	void Awake () {
-		PlayerPrefs.DeleteAll();
 		Load();
 	}
 

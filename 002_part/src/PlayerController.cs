@@ -102,6 +102,8 @@ public class PlayerController : Singleton<PlayerController> {
 
 	void StartAutoShoot(){
 		if( Singleton<GamePlayManager>.Instance.isAutoShoot){
+			// A loop still running is stopped first, so only one loop fires.
+			StopCoroutine("AutoShootEnumerator");
 			StartCoroutine("AutoShootEnumerator");
 		}
 	}

@@ -175,15 +175,28 @@ public class PowerUpsManager : Singleton<PowerUpsManager>
                 break;
             case PowerUps.Shield:
                 // The enumerator is kept in a field so pause can stop it and unpause can resume
-                // the same one with its progress kept.
+                // the same one with its progress kept. A timer still running is stopped first, so
+                // using the power-up again restarts its time.
+                if (shieldPowerEnumerator != null)
+                {
+                    StopCoroutine(shieldPowerEnumerator);
+                }
                 shieldPowerEnumerator = ControlShieldPowerUp();
                 StartCoroutine(shieldPowerEnumerator);
                 break;
             case PowerUps.Shock:
+                if (shockPowerEnumerator != null)
+                {
+                    StopCoroutine(shockPowerEnumerator);
+                }
                 shockPowerEnumerator = ControlShockPowerUp();
                 StartCoroutine(shockPowerEnumerator);
                 break;
             case PowerUps.DoubleX:
+                if (doubleXPowerEnumerator != null)
+                {
+                    StopCoroutine(doubleXPowerEnumerator);
+                }
                 doubleXPowerEnumerator = ControlDoubleXPowerUp();
                 StartCoroutine(doubleXPowerEnumerator);
                 break;

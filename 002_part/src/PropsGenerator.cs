@@ -16,7 +16,7 @@ public class PropsGenerator : MonoBehaviour {
 	float _consecutiveWoodCount;
 	float _maxConsecutiveWood = 1f;
 
-	void Start () {
+	void Awake () {
 	    startTimeSpan = timeSpan;
 	}
 

@@ -65,7 +65,6 @@ public class TutorialPanel : MonoBehaviour
     {
 		Singleton<PlayerController>.Instance.Shoot();
 		shootButton.SetActive(false);
-		Singleton<PlayerController>.Instance.Shoot();
 		ResumeGame();
 		Invoke("ShowLeftKickTutorial", 1);
     }
@@ -74,7 +73,6 @@ public class TutorialPanel : MonoBehaviour
 	{
 		Singleton<PlayerController>.Instance.LeftKick();
 		leftKickButton.SetActive(false);
-		Singleton<PlayerController>.Instance.LeftKick();
 		ResumeGame();
 		Invoke("ShowRightKickTutorial", 1);
 	}
@@ -86,7 +84,6 @@ public class TutorialPanel : MonoBehaviour
 	{
 		Singleton<PlayerController>.Instance.RightKick();
 		rightKickButton.SetActive(false);
-		Singleton<PlayerController>.Instance.RightKick();
 		Singleton<TutorialManager>.Instance.EndTutorial();
 	}
 }

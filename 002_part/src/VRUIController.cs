@@ -14,16 +14,19 @@ public class VRUIController : Singleton<VRUIController>
     public GameObject vrGameCamera;
     public GameObject normalGameCamera;
 
-    private Transform _startingTransformOfVRUICamera;
-    private Transform _startingTransformOfNormalUICamera;
+    // The starting poses are kept as values, so a camera moved since can be put back.
+    private Vector3 _startingPositionOfVRUICamera, _startingAnglesOfVRUICamera;
+    private Vector3 _startingPositionOfNormalUICamera, _startingAnglesOfNormalUICamera;
 
     private bool isUiEnabled = true;
     private bool isUiEnabledBeforePause = true;
 
     void Awake ()
     {
-        _startingTransformOfVRUICamera = vrUiCamera.transform;
-        _startingTransformOfNormalUICamera = normalUICamera.transform;
+        _startingPositionOfVRUICamera = vrUiCamera.position;
+        _startingAnglesOfVRUICamera = vrUiCamera.localEulerAngles;
+        _startingPositionOfNormalUICamera = normalUICamera.position;
+        _startingAnglesOfNormalUICamera = normalUICamera.localEulerAngles;
     }
 
     void OnEnable ()
@@ -79,8 +82,8 @@ public class VRUIController : Singleton<VRUIController>
         uiCamera.gameObject.SetActive (true);
         gameCamera.SetActive (false);
 
-        uiCamera.transform.position = _startingTransformOfVRUICamera.position;
-        uiCamera.transform.localEulerAngles = _startingTransformOfVRUICamera.localEulerAngles;
+        uiCamera.transform.position = uiCamera == vrUiCamera ? _startingPositionOfVRUICamera : _startingPositionOfNormalUICamera;
+        uiCamera.transform.localEulerAngles = uiCamera == vrUiCamera ? _startingAnglesOfVRUICamera : _startingAnglesOfNormalUICamera;
 
     }
 

@@ -18,15 +18,18 @@ public class VRUIController1 : Singleton<VRUIController>
     public RenderTexture vrUI;
     public RenderTexture vrGamePlay;
 
-    Transform _startingTransformOfVRUICamera;
-    Transform _startingTransformOfNormalUICamera;
+    // The starting poses are kept as values, so a camera moved since can be put back.
+    Vector3 _startingPositionOfVRUICamera, _startingAnglesOfVRUICamera;
+    Vector3 _startingPositionOfNormalUICamera, _startingAnglesOfNormalUICamera;
 
     bool isUiEnabled = true;
 
     void Awake ()
     {
-        _startingTransformOfVRUICamera = vrUiCamera.transform;
-        _startingTransformOfNormalUICamera = normalUICamera.transform;
+        _startingPositionOfVRUICamera = vrUiCamera.position;
+        _startingAnglesOfVRUICamera = vrUiCamera.localEulerAngles;
+        _startingPositionOfNormalUICamera = normalUICamera.position;
+        _startingAnglesOfNormalUICamera = normalUICamera.localEulerAngles;
     }
 
     void OnEnable ()
@@ -81,8 +84,8 @@ public class VRUIController1 : Singleton<VRUIController>
         uiCamera.gameObject.SetActive (true);
         gameCamera.SetActive (false);
 
-        uiCamera.transform.position = _startingTransformOfVRUICamera.position;
-        uiCamera.transform.localEulerAngles = _startingTransformOfVRUICamera.localEulerAngles;
+        uiCamera.transform.position = uiCamera == vrUiCamera ? _startingPositionOfVRUICamera : _startingPositionOfNormalUICamera;
+        uiCamera.transform.localEulerAngles = uiCamera == vrUiCamera ? _startingAnglesOfVRUICamera : _startingAnglesOfNormalUICamera;
 
     }
 

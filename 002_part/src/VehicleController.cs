@@ -301,6 +301,7 @@ public class VehicleController : Singleton<VehicleController>
         shieldCover.SetActive(false);
         shockCover.SetActive(false);
         currentSpeed = _startSpeed;
+        _lastSpeed = _startSpeed;
         movement = Vector3.forward * currentSpeed;
         vehicle.position = _startPos;
         _carXpos = 0;

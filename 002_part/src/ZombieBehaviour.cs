@@ -309,7 +309,8 @@ public class ZombieBehaviour : MonoBehaviour
     #region callbacks
     void KillByShock(PowerUps type)
     {
-        if(type.Equals(PowerUps.Shock))
+        // A zombie already killed (by a kick) is left to the dispose it has started.
+        if(type.Equals(PowerUps.Shock) && !_killed)
         {
             _animator.SetBool("isZombieHited", true);
             // Unsubscribes before Kill so one shock end kills this zombie only once.
