@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Runs one fade at a time. A new call replaces any callbacks still pending.
+/// Runs one fade at a time. A new call replaces any callbacks and timers still pending.
 /// </summary>
 public class FadeInOutPanel : Singleton<FadeInOutPanel>
 {
@@ -36,6 +36,7 @@ _endCallBack = null;
 /// </summary>
 public void StartFadeInOut(System.Action startCallBack, Action midCallBack, Action endCallBack = null, float duration = 1f)
 {
+CancelInvoke();
 _startCallBack = startCallBack;
 _midCallBack = midCallBack;
 _endCallBack = endCallBack;

@@ -73,7 +73,7 @@ public class PlayerController : Singleton<PlayerController> {
 	}
 	
 	public void LeftKick(){
-		if(!_isKicked && Singleton<GameManager>.Instance.gameState.Equals(GameState.Play) || Singleton<TutorialManager>.Instance.isPlaying){
+		if(!_isKicked && (Singleton<GameManager>.Instance.gameState.Equals(GameState.Play) || Singleton<TutorialManager>.Instance.isPlaying)){
 			_isKicked = true;
 			if(EventManager.LeftKick != null){
 				EventManager.LeftKick();
@@ -82,7 +82,7 @@ public class PlayerController : Singleton<PlayerController> {
 	}
 	
 	public void RightKick(){
-		if(!_isKicked && Singleton<GameManager>.Instance.gameState.Equals(GameState.Play) || Singleton<TutorialManager>.Instance.isPlaying){
+		if(!_isKicked && (Singleton<GameManager>.Instance.gameState.Equals(GameState.Play) || Singleton<TutorialManager>.Instance.isPlaying)){
 			_isKicked = true;
 			if(EventManager.RightKick != null){
 				EventManager.RightKick();

@@ -23,6 +23,7 @@ public class PlayerHitController : MonoBehaviour {
     void ShowBlood(){
         playerBlood.SetActive(true);
         // The blood stays visible for 0.2 s after each hit.
+        CancelInvoke("HideBlood");
         Invoke("HideBlood", 0.2f);
     }
 

@@ -10,6 +10,8 @@ public class ProgressBarController : MonoBehaviour {
 	/// direction.
 	/// </summary>
 	public void StartProgressBar(float timeToComplete, bool isClockWise) {
+		if(progressbarAnimator != null)
+			StopCoroutine(progressbarAnimator);
 		progressbarAnimator = AnimateProgressBar(1,0,timeToComplete,isClockWise);
 		StartCoroutine(progressbarAnimator);
 	}

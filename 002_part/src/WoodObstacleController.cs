@@ -68,7 +68,9 @@ public class WoodObstacleController : MonoBehaviour
 	
 	void Dispose()
 	{
-		// Reset runs before the barrier is handed back to the pool, so it is reused whole.
+		// Reset runs before the barrier is handed back to the pool, so it is reused whole. A delayed
+		// Dispose still pending is cancelled, so the barrier is handed back once.
+		CancelInvoke("Dispose");
 		Reset();
 		Singleton<PropsManager>.Instance.DisposeProp(PropsType.TreeObstacle, gameObject);
 	}
