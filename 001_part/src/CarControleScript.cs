@@ -722,15 +722,13 @@ public class CarControleScript : MonoBehaviour {
 										StartCoroutine(fireBullet(1));
 									if(selectedGun == 4)
 										StartCoroutine(fireBullet(2));
+									animator.SetBool("isShoot",true);
+									animator.SetBool("isLeftKick",false);
+									animator.SetBool("isRightKick",false);
+									StartCoroutine(decableAnimationShoot());
 								}
 								if(Input.GetMouseButton(0) && selectedGun == 3){
 									fireBullet3();
-								}
-								if(Input.GetMouseButtonDown(0)){
-								animator.SetBool("isShoot",true);
-								animator.SetBool("isLeftKick",false);
-								animator.SetBool("isRightKick",false);
-								StartCoroutine(decableAnimationShoot());
 								}
 							}
 							if(hit.transform.gameObject.name == "TutorialLeftKick"){
