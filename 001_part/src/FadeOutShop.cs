@@ -18,11 +18,11 @@ public class FadeOutShop : MonoBehaviour
 			// Alpha climbs 0.05 per frame, so a panel starting at 0 is fully shown after 20
 			// frames.
 			timer += 0.05f;
-			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = timer;
+			((UIPanel)GetComponent(typeof(UIPanel))).alpha = timer;
 			// Once timer passes 1 this component switches itself off, which freezes alpha at its
 			// last value.
 			if (!(timer <= 1))
-				((UnityEngine.Behaviour)(FadeOutShop)(object)GetComponent(typeof(FadeOutShop))).enabled = false;
+				((FadeOutShop)GetComponent(typeof(FadeOutShop))).enabled = false;
 		}
 	}
 

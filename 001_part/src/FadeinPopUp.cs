@@ -17,7 +17,7 @@ public class FadeinPopUp : MonoBehaviour
 		if (this.gameObject.activeSelf) {
 			// Alpha keeps rising by 0.05 per frame with no stop; timer is never reset or capped.
 			timer += 0.05f;
-			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = timer;
+			((UIPanel)GetComponent(typeof(UIPanel))).alpha = timer;
 		}
 	}
 

@@ -17,7 +17,7 @@ public class FadeinShop : MonoBehaviour
 		if (this.gameObject.activeSelf) {
 			// Alpha drops 0.05 per frame with no floor, so from 1 it reaches 0 after 20 frames.
 			timer -= 0.05f;
-			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = timer;
+			((UIPanel)GetComponent(typeof(UIPanel))).alpha = timer;
 		}
 	}
 

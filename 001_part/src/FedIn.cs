@@ -18,7 +18,7 @@ public class FedIn : MonoBehaviour
 			// Lerp clamps timer to 0..1, so alpha holds at 1 after 20 frames even as timer keeps
 			// growing.
 			timer += 0.05f;
-			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (0, 1, timer);
+			((UIPanel)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (0, 1, timer);
 		}
 	}
 

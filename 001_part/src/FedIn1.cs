@@ -17,7 +17,7 @@ public class FedIn1 : MonoBehaviour
 		if (this.gameObject.activeSelf) {
 			// A slower fade than FedIn: 0.03 per frame reaches full alpha after about 34 frames.
 			timer += 0.03f;
-			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (0, 1, timer);
+			((UIPanel)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (0, 1, timer);
 		}
 	}
 

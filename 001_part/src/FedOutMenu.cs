@@ -12,11 +12,11 @@ public class FedOutMenu : MonoBehaviour {
         {
             // Fades the menu out over about 20 frames, then hands over to play.
             timer1 += 0.05f;
-            ((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp(1, 0, timer1);
+            ((UIPanel)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp(1, 0, timer1);
             // Runs once: the component is disabled and the object hidden before the next frame.
-            if (((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha == 0)
+            if (((UIPanel)GetComponent(typeof(UIPanel))).alpha == 0)
             {
-                ((UnityEngine.Behaviour)(FedOutMenu)(object)gameObject.GetComponent(typeof(FedOutMenu))).enabled = false;
+                ((FedOutMenu)gameObject.GetComponent(typeof(FedOutMenu))).enabled = false;
                 this.gameObject.SetActive(false);
                 // Play and HUD are shown only after the fade completes, so both must be assigned.
                 playGameObj.SetActive(true);

@@ -13,12 +13,12 @@ public class FedOutPauseMenuFroresume : MonoBehaviour
 	{
 		if (this.gameObject.activeSelf) {
 			timer1 += 0.05f;
-			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (1, 0, timer1);
-			if (((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha == 0) {
+			((UIPanel)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (1, 0, timer1);
+			if (((UIPanel)GetComponent(typeof(UIPanel))).alpha == 0) {
 				// Resume hands control back with a countdown of 180 instead of resuming at once.
 				uicontrol.isResume = true;
 				uicontrol.countDown = 180;
-				((UnityEngine.Behaviour)(FedOutPauseMenuFroresume)(object)gameObject.GetComponent((typeof(FedOutPauseMenuFroresume)))).enabled = false;
+				((FedOutPauseMenuFroresume)gameObject.GetComponent(typeof(FedOutPauseMenuFroresume))).enabled = false;
 				// Deactivating the panel comes last, after the resume state is set on uicontrol.
 				this.gameObject.SetActive (false);
 			}

@@ -13,10 +13,10 @@ public class FedOutQuitFromNo : MonoBehaviour
 	{
 		if (this.gameObject.activeSelf) {
 			timer1 += 0.05f;
-			((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (1, 0, timer1);
+			((UIPanel)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (1, 0, timer1);
 			// Declining the quit prompt only hides the panel; no other state changes.
-			if (((UIPanel)(object)GetComponent(typeof(UIPanel))).alpha == 0) {
-				((UnityEngine.Behaviour)(FedOutQuitFromNo)(object)gameObject.GetComponent(typeof(FedOutQuitFromNo))).enabled = false;
+			if (((UIPanel)GetComponent(typeof(UIPanel))).alpha == 0) {
+				((FedOutQuitFromNo)gameObject.GetComponent(typeof(FedOutQuitFromNo))).enabled = false;
 				this.gameObject.SetActive (false);
 			}
 		}

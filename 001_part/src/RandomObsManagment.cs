@@ -35,12 +35,12 @@ public class RandomObsManagment : MonoBehaviour
 				randNo = Random.Range (0, 3);
 				// Side attackers appear only beyond z 70 and never in tutorial mode.
 				if ( this.transform.position.z >70 &&   randNo == 0 && PlayerPrefs.GetInt("istutorialMode") == 0   ) 
-					((ZombieType3Control)(object)this.gameObject.transform.GetChild (randomNumbers [i]).transform.gameObject.transform.GetComponent(typeof(ZombieType3Control))).GenAtLeftSide();	
+					((ZombieType3Control)this.gameObject.transform.GetChild (randomNumbers [i]).transform.gameObject.transform.GetComponent(typeof(ZombieType3Control))).GenAtLeftSide();	
 			}
 			if (this.gameObject.transform.GetChild(randomNumbers [i]).transform.gameObject.name == "RGameObject") {
 				randNo = Random.Range (0, 3);
 				if ( this.transform.position.z >70 &&   randNo == 0 && PlayerPrefs.GetInt("istutorialMode") == 0   ) 
-					((ZombieType3Control)(object)this.gameObject.transform.GetChild (randomNumbers [i]).transform.gameObject.transform.GetComponent(typeof(ZombieType3Control))).GenAtRightSide();
+					((ZombieType3Control)this.gameObject.transform.GetChild (randomNumbers [i]).transform.gameObject.transform.GetComponent(typeof(ZombieType3Control))).GenAtRightSide();
 			}
 		}
 	}
