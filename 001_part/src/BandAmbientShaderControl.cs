@@ -6,10 +6,6 @@ public class BandAmbientShaderControl : MonoBehaviour
 	public float bendTimer;
 	public float bendXval;
 	
-	public BandAmbientShaderControl()
-    {
-	}
-	
 	public virtual void Start()
     {
 		bendStart = false;

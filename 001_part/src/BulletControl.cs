@@ -6,10 +6,6 @@ public class BulletControl : MonoBehaviour
 	public bool isGo;
 	public GameObject particle;
 	
-	public BulletControl()
-    {
-	}
-	
 	public virtual void Start()
     {
 		// Stays false for the first 0.02 s (see delay), so the bullet first flies level and then

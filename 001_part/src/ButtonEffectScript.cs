@@ -5,10 +5,6 @@ public class ButtonEffectScript : MonoBehaviour
 	public float timer;
 	public bool isReach;
 	
-	public ButtonEffectScript()
-    {
-	}
-	
 	public virtual void Start()
     {
 		isReach = false;

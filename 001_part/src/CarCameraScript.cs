@@ -17,10 +17,6 @@ public class CarCameraScript : MonoBehaviour
 	public bool isStopEnvi;
 	
 	public int isGameOver;
-		
-	public CarCameraScript()
-    {
-	}
 	
 	public virtual void Awake()
     {

@@ -5,19 +5,11 @@ using UnityEngine;
 /// </summary>
 public class FadeOutPopUp : MonoBehaviour
 {
-	public FadeOutPopUp ()
-	{
-	}
-
 	public virtual void Start ()
 	{
 	}
 	
 	public virtual void Update ()
-	{
-	}
-
-	public virtual void Main ()
 	{
 	}
 }

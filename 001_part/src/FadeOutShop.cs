@@ -4,10 +4,6 @@ public class FadeOutShop : MonoBehaviour
 {
 	public float timer;
 
-	public FadeOutShop ()
-	{
-	}
-
 	public virtual void Start ()
 	{
 	}
@@ -24,9 +20,5 @@ public class FadeOutShop : MonoBehaviour
 			if (!(timer <= 1))
 				((FadeOutShop)GetComponent(typeof(FadeOutShop))).enabled = false;
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }

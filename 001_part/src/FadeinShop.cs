@@ -4,10 +4,6 @@ public class FadeinShop : MonoBehaviour
 {
 	public float timer;
 
-	public FadeinShop ()
-	{
-	}
-
 	public virtual void Start ()
 	{
 	}
@@ -19,9 +15,5 @@ public class FadeinShop : MonoBehaviour
 			timer -= 0.05f;
 			((UIPanel)GetComponent(typeof(UIPanel))).alpha = timer;
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }

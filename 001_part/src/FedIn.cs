@@ -4,10 +4,6 @@ public class FedIn : MonoBehaviour
 {
 	public float timer;
 
-	public FedIn ()
-	{
-	}
-
 	public virtual void Start ()
 	{
 	}
@@ -20,9 +16,5 @@ public class FedIn : MonoBehaviour
 			timer += 0.05f;
 			((UIPanel)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (0, 1, timer);
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }

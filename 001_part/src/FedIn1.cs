@@ -4,10 +4,6 @@ public class FedIn1 : MonoBehaviour
 {
 	public float timer;
 
-	public FedIn1 ()
-	{
-	}
-
 	public virtual void Start ()
 	{
 	}
@@ -19,9 +15,5 @@ public class FedIn1 : MonoBehaviour
 			timer += 0.03f;
 			((UIPanel)GetComponent(typeof(UIPanel))).alpha = Mathf.Lerp (0, 1, timer);
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }

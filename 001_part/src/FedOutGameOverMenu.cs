@@ -4,10 +4,6 @@ public class FedOutGameOverMenu : MonoBehaviour
 {
 	public float timer1;
 	public UIControl uicontrol;
-
-	public FedOutGameOverMenu ()
-	{
-	}
 	
 	public virtual void Update ()
 	{
@@ -24,9 +20,5 @@ public class FedOutGameOverMenu : MonoBehaviour
 				Application.LoadLevel ("GamePlay");
 			}
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }

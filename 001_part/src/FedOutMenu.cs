@@ -3,9 +3,6 @@ using UnityEngine;
 public class FedOutMenu : MonoBehaviour {
 	public float timer1;
     public UIControl uicontrol;
-
-	public FedOutMenu () {
-	}
 	
 	public virtual void Update () {
         if (this.gameObject.activeSelf)
@@ -27,7 +24,4 @@ public class FedOutMenu : MonoBehaviour {
 	
     public GameObject hudPanel;
     public GameObject playGameObj;
-
-	public virtual void Main () {
-	}
 }

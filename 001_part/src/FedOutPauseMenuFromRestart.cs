@@ -4,10 +4,6 @@ public class FedOutPauseMenuFromRestart : MonoBehaviour
 {
 	public float timer1;
 	public UIControl uicontrol;
-
-	public FedOutPauseMenuFromRestart ()
-	{
-	}
 	
 	public virtual void Update ()
 	{
@@ -25,9 +21,5 @@ public class FedOutPauseMenuFromRestart : MonoBehaviour
 				Application.LoadLevel ("GamePlay");
 			}
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }

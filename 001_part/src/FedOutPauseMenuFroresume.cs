@@ -4,10 +4,6 @@ public class FedOutPauseMenuFroresume : MonoBehaviour
 {
 	public float timer1;
 	public UIControl uicontrol;
-
-	public FedOutPauseMenuFroresume ()
-	{
-	}
 	
 	public virtual void Update ()
 	{
@@ -23,9 +19,5 @@ public class FedOutPauseMenuFroresume : MonoBehaviour
 				this.gameObject.SetActive (false);
 			}
 		}
-	}
-
-	public virtual void Main ()
-	{
 	}
 }

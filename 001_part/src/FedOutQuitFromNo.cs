@@ -4,10 +4,6 @@ public class FedOutQuitFromNo : MonoBehaviour
 {
 	public float timer1;
 	public UIControl uicontrol;
-
-	public FedOutQuitFromNo ()
-	{
-	}
 	
 	public virtual void Update ()
 	{
@@ -20,9 +16,5 @@ public class FedOutQuitFromNo : MonoBehaviour
 				this.gameObject.SetActive (false);
 			}
 		}
-	}
-	
-	public virtual void Main ()
-	{
 	}
 }

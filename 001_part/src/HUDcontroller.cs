@@ -15,10 +15,6 @@ public class HUDcontroller : MonoBehaviour
 
 	public Camera cam1;
 
-	public HUDcontroller ()
-	{
-	}
-
 	public virtual void Awake ()
 	{
 		HUDsetUp ();
@@ -70,9 +66,5 @@ public class HUDcontroller : MonoBehaviour
         
 		tutorialShoot.transform.localPosition = new Vector3(horzWidth/17 , 0, 0.2f);
 		tutorialShoot.transform.localScale = new Vector3(horzWidth/35, horzWidth/35 ,0);		
-	}
-	
-	public virtual void Main ()
-	{
 	}
 }

@@ -2,9 +2,6 @@ using UnityEngine;
 
 public class MuzzleFlashAnimate : MonoBehaviour {
 
-	public MuzzleFlashAnimate () {
-	}
-
 	public virtual void Update (){
 		// Random scale and spin every frame make the flash flicker instead of looking static.
 		transform.localScale = Vector3.one * Random.Range(0.04f,0.05f);
@@ -13,8 +10,5 @@ public class MuzzleFlashAnimate : MonoBehaviour {
 		var myZ = randomRotation;
 		tempVec.z = myZ;
 		transform.localEulerAngles = tempVec;
-	}
-
-	public virtual void Main () {
 	}
 }

@@ -34,9 +34,4 @@ public class PlayerHitcontrol : MonoBehaviour {
 			temp.transform.parent = this.gameObject.transform;						
 		}
 	}
-	
-	
-	public virtual void Main (){
-	}	
-		
 }

@@ -49,8 +49,4 @@ public class RandomObsManagment : MonoBehaviour
 	{
 		RandomObsSetup ();
 	}
-
-	public virtual void Main ()
-	{
-	}
 }

@@ -16,9 +16,4 @@ public class SkyPanelScript : MonoBehaviour {
         // Keeps the sky 36 up and 29 ahead of the car on z each frame.
         transform.localPosition = new Vector3(0, 36, car.transform.localPosition.z + 29);
     }
-
-    public virtual void Main()
-    {
-    }
-
 }
