@@ -126,7 +126,6 @@ public class CarControleScript : MonoBehaviour {
 	
 	public controlMode myControlMode;
 	public virtual void Awake(){
-		float prefFPS = 60.0f;
 		increaseFactor = 10;
 		callOnce = true;
 		fogDensVal = 0;
@@ -160,7 +159,7 @@ public class CarControleScript : MonoBehaviour {
 		animator = GameObject.Find("player").transform.GetComponent(typeof(Animator)) as Animator;
 		
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		Application.targetFrameRate = (int)prefFPS;
+		Application.targetFrameRate = 60;
 		if(PlayerPrefs.GetInt("controlMode") == 1){
 			myControlMode = controlMode.tild;
 			leftButton.SetActive(false);
@@ -552,8 +551,7 @@ public class CarControleScript : MonoBehaviour {
 			if(PlayerPrefs.GetInt("isSound") == 1)
 				audio.PlayOneShot(thirdM4GunShot);
 			delay = false;
-			GameObject temp = null;
-			temp = Instantiate(bullet,gunPoint.transform.position,Quaternion.identity) as GameObject;
+			GameObject temp = Instantiate(bullet,gunPoint.transform.position,Quaternion.identity) as GameObject;
 			temp.gameObject.name = "bullet";
 			temp.transform.tag = "MachineGun";
 			PlayerPrefs.SetInt("gun3Bullet",PlayerPrefs.GetInt("gun3Bullet")-1);
@@ -837,7 +835,7 @@ public class CarControleScript : MonoBehaviour {
 						}
 					}
 					else if(myHealth < 0.2f){
-						lowHealthIndicator.text = string.Empty + "Health is too low !";
+						lowHealthIndicator.text = "Health is too low !";
 						bloodSprite.enabled = true;
 					}
 					else{

@@ -7,8 +7,7 @@ public class MuzzleFlashAnimate : MonoBehaviour {
 		transform.localScale = Vector3.one * Random.Range(0.04f,0.05f);
 		var randomRotation =Random.Range(0.0f,90.0f);
 		var tempVec = transform.localEulerAngles;		
-		var myZ = randomRotation;
-		tempVec.z = myZ;
+		tempVec.z = randomRotation;
 		transform.localEulerAngles = tempVec;
 	}
 }

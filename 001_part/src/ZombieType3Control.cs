@@ -13,8 +13,7 @@ public class ZombieType3Control : MonoBehaviour
 	/// </summary>
 	public virtual void GenAtLeftSide()
 	{
-		GameObject go = null;
-		go = Instantiate(zombie3, new Vector3(-0.5f, -1.97f, transform.position.z + 0.25f),
+		GameObject go = Instantiate(zombie3, new Vector3(-0.5f, -1.97f, transform.position.z + 0.25f),
 			Quaternion.Euler(0, 90, 0)) as GameObject;
 		go.transform.parent = GameObject.Find("GamePlay").transform;
 	}
@@ -24,8 +23,7 @@ public class ZombieType3Control : MonoBehaviour
 	/// </summary>
 	public virtual void GenAtRightSide()
 	{
-		GameObject go = null;
-		go = Instantiate(zombie3, new Vector3(0.5f, -1.97f, transform.position.z + 0.25f),
+		GameObject go = Instantiate(zombie3, new Vector3(0.5f, -1.97f, transform.position.z + 0.25f),
 			Quaternion.Euler(0, -90, 0)) as GameObject;
 		go.transform.parent = GameObject.Find("GamePlay").transform;
 	}

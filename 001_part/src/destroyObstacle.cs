@@ -24,8 +24,7 @@ public class destroyObstacle : MonoBehaviour
 	{
 		isOnce = true;
 		car = GameObject.Find("Car");
-		var v = gameObject.tag;
-		switch (v)
+		switch (gameObject.tag)
 		{
 			case "obstacle":
 				objType = "Wooden";
