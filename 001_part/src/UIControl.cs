@@ -166,7 +166,7 @@ public class UIControl : MonoBehaviour
         recordTimer = 70;
 
         //initiallize the sound and play music
-        transform.GetComponent<AudioSource>().audio.clip = menuSound;
+        transform.GetComponent<AudioSource>().clip = menuSound;
         if (PlayerPrefs.GetInt("isSound") == 1)
             audio.Play();
 
@@ -224,7 +224,7 @@ public class UIControl : MonoBehaviour
             menuPanel.SetActive(false);
             playGameObj.SetActive(true);
             PlayerPrefs.SetInt("reload", 0);
-            transform.GetComponent<AudioSource>().audio.clip = gamePlaySound;
+            transform.GetComponent<AudioSource>().clip = gamePlaySound;
 
             if (PlayerPrefs.GetInt("isSound") == 1)
                 audio.Play();
@@ -262,8 +262,8 @@ public class UIControl : MonoBehaviour
             PlayerPrefs.SetInt("totalHealth", 2);
 
 
-        // -1 is SleepTimeout.NeverSleep, so the screen stays on during tilt-controlled play.
-        Screen.sleepTimeout = -1;
+        // The screen stays on during tilt-controlled play.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         // 180 frames is the length of the three-step resume countdown in Update, 60 frames per
         // digit.
         countDown = 180;
@@ -427,17 +427,17 @@ public class UIControl : MonoBehaviour
             // 179-121 shows 3, 120-61 shows 2, and 60-1 shows 1, about a second each at 60 fps. At
             // 0 or below, play resumes.
             if (countDown < 180 && countDown > 120)
-                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).guiText.text = "" + 3;
+                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).text = "" + 3;
 
             if (countDown <= 120 && countDown > 60)
-                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).guiText.text = "" + 2;
+                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).text = "" + 2;
 
             if (countDown <= 60 && countDown > 0)
-                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).guiText.text = "" + 1;
+                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).text = "" + 1;
 
             if (countDown <= 0)
             {
-                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).guiText.text = "";
+                (countDownTimer.transform.GetComponent(typeof(GUIText)) as GUIText).text = "";
 
                 // Time and audio are restored only when the count reaches zero. The pause menu
                 // itself never restarts time.
@@ -956,7 +956,7 @@ public class UIControl : MonoBehaviour
     /// </summary>
     public void GO()
     {
-        transform.GetComponent<AudioSource>().audio.clip = gamePlaySound;
+        transform.GetComponent<AudioSource>().clip = gamePlaySound;
 
         if (PlayerPrefs.GetInt("isSound") == 1)
             audio.Play();
@@ -990,7 +990,7 @@ public class UIControl : MonoBehaviour
     /// </summary>
     public void shop()
     {
-        transform.GetComponent<AudioSource>().audio.clip = gamePlaySound;
+        transform.GetComponent<AudioSource>().clip = gamePlaySound;
 
         if (PlayerPrefs.GetInt("isSound") == 1)
             audio.Play();

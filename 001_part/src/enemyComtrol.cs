@@ -343,14 +343,14 @@ public class enemyComtrol : MonoBehaviour
 					// the same number that is added.
 					if(UIControleScript.is2X)																// checks weather the player has purchased double kill powerup
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";		
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";		
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 4;		//score gets double in case of double x
 					}
 					
 					else																					//if not purchased double kill
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 					}
@@ -372,13 +372,13 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 4;
 					}
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 					}
@@ -413,13 +413,13 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 4;
 					}
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 					}
@@ -441,13 +441,13 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 4;
 					}
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 					}
@@ -489,13 +489,13 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*6";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*6";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 6;
 					}
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*3";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*3";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 3;
 					}
@@ -517,13 +517,13 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*6";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*6";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 6;
 					}
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*3";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*3";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 3;
 					}
@@ -567,13 +567,13 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*6";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*6";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 6;
 					}
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*3";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*3";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 3;
 					}
@@ -596,13 +596,13 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*6";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*6";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 6;
 					}
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*3";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*3";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 3;
 					}
@@ -631,14 +631,14 @@ public class enemyComtrol : MonoBehaviour
 				
 				if(UIControleScript.is2X)
 				{
-					((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+					((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 					
 					ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 				}
 				
 				else
 				{
-					((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*1";
+					((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*1";
 					
 					ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 1;
 				}
@@ -669,14 +669,14 @@ public class enemyComtrol : MonoBehaviour
 					
 					if(UIControleScript.is2X)
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 4;
 					}
 					
 					else
 					{
-						((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+						((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 						
 						ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 					}
@@ -716,14 +716,14 @@ public class enemyComtrol : MonoBehaviour
 				
 				if(UIControleScript.is2X)
 				{
-					((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+					((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 					
 					ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 				}
 				
 				else
 				{
-					((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*1";
+					((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*1";
 					
 					ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 1;
 				}
@@ -747,14 +747,14 @@ public class enemyComtrol : MonoBehaviour
 				
 				if(UIControleScript.is2X)
 				{
-					((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";
+					((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";
 					
 					ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 4;
 				}
 				
 				else
 				{
-					((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+					((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 					
 					ObjCarControleScript.totalKillCount = ObjCarControleScript.totalKillCount + 2;
 				}
@@ -799,10 +799,10 @@ public class enemyComtrol : MonoBehaviour
 				animator.SetBool("isZombie2Hited", true);
 				
 				if(UIControleScript.is2X)
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";
 				
 				else
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 			}
 			
 			if(gameObject.name == "zombie3(Clone)")
@@ -810,10 +810,10 @@ public class enemyComtrol : MonoBehaviour
 				animator.SetBool("isZombie3Hited", true);
 				
 				if(UIControleScript.is2X)
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*6";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*6";
 				
 				else
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*3";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*3";
 			}
 			
 			// The right slot is freed so another zombie can climb on that side.
@@ -837,10 +837,10 @@ public class enemyComtrol : MonoBehaviour
 				animator.SetBool("isZombie2Hited", true);
 				
 				if(UIControleScript.is2X)
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*4";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*4";
 				
 				else
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*2";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*2";
 			}
 			
 			if(gameObject.name == "zombie3(Clone)")
@@ -848,10 +848,10 @@ public class enemyComtrol : MonoBehaviour
 				animator.SetBool("isZombie3Hited", true);
 				
 				if(UIControleScript.is2X)
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*6";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*6";
 				
 				else
-				((GUIText) temp.transform.GetComponent (typeof(GUIText))).guiText.text = "*3";
+				((GUIText) temp.transform.GetComponent (typeof(GUIText))).text = "*3";
 			}
 			
 			// The left slot is freed the same way for the left side.

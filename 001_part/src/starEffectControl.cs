@@ -17,9 +17,9 @@ public class starEffectControl : MonoBehaviour {
 		// Advances per frame, not per second; growth lasts 6 frames, shrinking 4.
 		i += 0.1f;
 		if(i < 0.6f) {
-			this.GetComponent<GUIText>().guiText.fontSize = this.GetComponent<GUIText>().guiText.fontSize + 3; 
+			this.GetComponent<GUIText>().fontSize = this.GetComponent<GUIText>().fontSize + 3; 
 		} else if (i >= 0.6f && i < 1.0f){
-			this.GetComponent<GUIText>().guiText.fontSize = this.GetComponent<GUIText>().guiText.fontSize - 5;
+			this.GetComponent<GUIText>().fontSize = this.GetComponent<GUIText>().fontSize - 5;
 		} else {
 			// Drifts toward the upper-right viewport point with frame-rate-scaled easing.
 			this.transform.localPosition = Vector3.Lerp(this.transform.localPosition, new Vector3(0.65f, 0.88f, 0), Time.deltaTime * 8);

@@ -139,7 +139,6 @@ namespace UnityEngine
         public Camera camera => GetComponent<Camera>();
         public AudioSource audio => GetComponent<AudioSource>();
         public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
-        public GUIText guiText => GetComponent<GUIText>();
     }
 
     public class Component : Object
@@ -168,7 +167,6 @@ namespace UnityEngine
         public Camera camera => go.camera;
         public AudioSource audio => go.audio;
         public ParticleSystem particleSystem => go.particleSystem;
-        public GUIText guiText => go.guiText;
 
         /// <summary>Called when the component's object becomes active in the scene or stops being so (play-on-awake).</summary>
         internal virtual void EngineActive(bool active) { }
