@@ -31,8 +31,6 @@ public class HUDcontroller : MonoBehaviour
 	    float vertHeight = 2.0f * distance * (Mathf.Tan (cam1.fieldOfView * 0.5f * Mathf.Deg2Rad)); 
 	    // Example: fov 60 gives height 2·0.9·0.577 ≈ 1.04; at aspect 16/9 width ≈ 1.85.
 	    float horzWidth = vertHeight * cam1.aspect;
-	    // Computed here but not used below.
-	    float dialScale = horzWidth * 0.2f;
         
 		// Move controls sit left of centre and below it; x and y are fractions of the view width
 		// and height.
