@@ -132,7 +132,7 @@ public class GamePlayTests : SceneTests
 	{
 		Play();
 		float divisor = Car.increaseFactor;
-		GameObject first = Car.temp1;
+		GameObject first = Car.path1;
 		Assert.True(Until(() => first.transform.position.z > 45, 16));
 		Assert.True(Car.increaseFactor < divisor);
 		Assert.Equal(45.88f, first.transform.position.z, 3);
@@ -514,7 +514,7 @@ public class GamePlayTests : SceneTests
 		Assert.Equal(height * cam.aspect / 17, Host.Find("Shoot").transform.localPosition.x, 4);
 		Run("seconds 4.5");
 
-		Material road = Car.temp1.transform.GetChild(0).GetComponent<Renderer>().material;
+		Material road = Car.path1.transform.GetChild(0).GetComponent<Renderer>().material;
 		float bend = road.GetVector("_QOffset").x;
 		Run("frames 10");
 		Assert.True(road.GetVector("_QOffset").x > bend);
@@ -662,7 +662,7 @@ public class GamePlayTests : SceneTests
 	public void EveryReshuffleShowsFiveOfTheNineObstacleSlots()
 	{
 		Play();
-		RandomObsManagment set = Car.randObsManagScript4temp2;
+		RandomObsManagment set = Car.randObsManagScript4path2;
 		for (int i = 0; i < 4; i++)
 		{
 			set.RandomObsSetup();
@@ -676,11 +676,11 @@ public class GamePlayTests : SceneTests
 	public void SideZombiesJoinOnlyPastZ70(float z, bool expected)
 	{
 		Play();
-		Car.temp2.transform.localPosition = new Vector3(0, 0, z);
+		Car.path2.transform.localPosition = new Vector3(0, 0, z);
 		for (int i = 0; i < 6; i++)
 		{
-			Car.randObsManagScript3temp2.RandomObsSetup();
-			Car.randObsManagScript4temp2.RandomObsSetup();
+			Car.randObsManagScript3path2.RandomObsSetup();
+			Car.randObsManagScript4path2.RandomObsSetup();
 		}
 		GameObject[] side = GameObject.FindGameObjectsWithTag("Zombie3");
 		Assert.Equal(expected, side.Length > 0);

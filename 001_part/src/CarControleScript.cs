@@ -72,8 +72,8 @@ public class CarControleScript : MonoBehaviour {
 	
 	public bool isOnceCall;
 	
-	public GameObject temp1;
-	public GameObject temp2;
+	public GameObject path1;
+	public GameObject path2;
 	
 	public GameObject temp5;
 	
@@ -119,10 +119,10 @@ public class CarControleScript : MonoBehaviour {
     public AudioClip thirdM4GunShot;
     public AudioClip forthAK47GunShot;
 	
-	public RandomObsManagment randObsManagScript3temp1;
-	public RandomObsManagment randObsManagScript4temp1;
-	public RandomObsManagment randObsManagScript3temp2;
-	public RandomObsManagment randObsManagScript4temp2;
+	public RandomObsManagment randObsManagScript3path1;
+	public RandomObsManagment randObsManagScript4path1;
+	public RandomObsManagment randObsManagScript3path2;
+	public RandomObsManagment randObsManagScript4path2;
 	
 	public controlMode myControlMode;
 	public virtual void Awake(){
@@ -250,18 +250,18 @@ public class CarControleScript : MonoBehaviour {
 		shootButton();
 		// Each road segment is 22.94 long and two alternate; once the car passes the far end of
 		// one, that segment jumps two lengths ahead (45.88) so the road never runs out. Example:
-		// temp1 at z 0 moves to z 45.88 once the car passes z 22.94.
-		if(transform.localPosition.z > temp1.transform.localPosition.z + 22.94f ){
+		// path1 at z 0 moves to z 45.88 once the car passes z 22.94.
+		if(transform.localPosition.z > path1.transform.localPosition.z + 22.94f ){
 			// Obstacles on the recycled segment are reshuffled right after it moves, so a repeated
 			// segment does not show the same layout.
-			temp1.transform.localPosition = new Vector3(0,0,temp1.transform.localPosition.z + 45.88f );
-			randObsManagScript3temp1.RandomObsSetup();
-			randObsManagScript4temp1.RandomObsSetup();
+			path1.transform.localPosition = new Vector3(0,0,path1.transform.localPosition.z + 45.88f );
+			randObsManagScript3path1.RandomObsSetup();
+			randObsManagScript4path1.RandomObsSetup();
 		}
-		if(transform.localPosition.z > temp2.transform.localPosition.z + 22.94f ){
-			temp2.transform.localPosition = new Vector3(0,0,temp2.transform.localPosition.z + 45.88f );
-			randObsManagScript3temp2.RandomObsSetup();
-			randObsManagScript4temp2.RandomObsSetup();
+		if(transform.localPosition.z > path2.transform.localPosition.z + 22.94f ){
+			path2.transform.localPosition = new Vector3(0,0,path2.transform.localPosition.z + 45.88f );
+			randObsManagScript3path2.RandomObsSetup();
+			randObsManagScript4path2.RandomObsSetup();
 		}
 		// Movement and spawning wait until the story is done; steering and spawning also stay off
 		// while the tutorial flag is set.
@@ -419,21 +419,21 @@ public class CarControleScript : MonoBehaviour {
 								animator.SetBool("isShoot",true);
 								animator.SetBool("isLeftKick",false);
 								animator.SetBool("isRightKick",false);
-								StartCoroutine(decableAnimationShoot());
+								StartCoroutine(disableAnimationShoot());
 							}
 							if(hit.transform.gameObject.name == "LeftKick"){
 								LeftKickObj.SetActive(false);
 								animator.SetBool("isLeftKick",true);
 								animator.SetBool("isShoot",false);
 								animator.SetBool("isRightKick",false);
-								StartCoroutine(decableAnimationLeft());
+								StartCoroutine(disableAnimationLeft());
 							}
 							if(hit.transform.gameObject.name == "RightKick"){
 								RightKickObj.SetActive(false);
 								animator.SetBool("isRightKick",true);
 								animator.SetBool("isLeftKick",false);
 								animator.SetBool("isShoot",false);
-								StartCoroutine(decableAnimationRight());
+								StartCoroutine(disableAnimationRight());
 							}
 						}
 				}
@@ -723,7 +723,7 @@ public class CarControleScript : MonoBehaviour {
 									animator.SetBool("isShoot",true);
 									animator.SetBool("isLeftKick",false);
 									animator.SetBool("isRightKick",false);
-									StartCoroutine(decableAnimationShoot());
+									StartCoroutine(disableAnimationShoot());
 								}
 								if(Input.GetMouseButton(0) && selectedGun == 3){
 									fireBullet3();
@@ -735,7 +735,7 @@ public class CarControleScript : MonoBehaviour {
 									animator.SetBool("isLeftKick",true);
 									animator.SetBool("isShoot",false);
 									animator.SetBool("isRightKick",false);
-									StartCoroutine(decableAnimationLeft());
+									StartCoroutine(disableAnimationLeft());
 								}
 							}
 							if(hit.transform.gameObject.name == "TutorialRightKick"){
@@ -744,12 +744,12 @@ public class CarControleScript : MonoBehaviour {
 									animator.SetBool("isRightKick",true);
 									animator.SetBool("isLeftKick",false);
 									animator.SetBool("isShoot",false);
-									StartCoroutine(decableAnimationRight());
+									StartCoroutine(disableAnimationRight());
 								}
 							}
 						}
 	}
-	public virtual IEnumerator decableAnimationLeft (){
+	public virtual IEnumerator disableAnimationLeft (){
 		Debug.Log("One Click");
 		yield return  new WaitForSeconds(0.5f);
 		animator.SetBool("isLeftKick",false);
@@ -765,7 +765,7 @@ public class CarControleScript : MonoBehaviour {
 	/// The right kick is the last tutorial step. Finishing it marks the story as done, clears the
 	/// tutorial flag and turns on normal play.
 	/// </summary>
-	public virtual IEnumerator decableAnimationRight (){
+	public virtual IEnumerator disableAnimationRight (){
 		yield return  new WaitForSeconds(0.5f);
 		animator.SetBool("isRightKick",false);
 		if(PlayerPrefs.GetInt("istutorialMode") == 1){
@@ -791,24 +791,24 @@ public class CarControleScript : MonoBehaviour {
 		if(PlayerPrefs.GetInt("rid") == 1)
 			RightKickObj.SetActive(true);
 	}
-	public virtual IEnumerator decableAnimationShoot (){
+	public virtual IEnumerator disableAnimationShoot (){
 		// Waiting zero seconds resets the shoot flag on the next frame, so the animator still sees
 		// it set for one frame.
 		yield return  new WaitForSeconds(0);
 		animator.SetBool("isShoot",false);
 	}
 	public virtual void pathObstacleGen (){
-		temp1 = Instantiate(pathPrefab1,new Vector3(0,0,0),Quaternion.identity)as GameObject;
+		path1 = Instantiate(pathPrefab1,new Vector3(0,0,0),Quaternion.identity)as GameObject;
 		// The second segment starts exactly one segment length (22.94) ahead of the first; the
 		// recycling step in Update relies on this spacing.
-		temp2 = Instantiate(pathPrefab1,new Vector3(0,0,22.94f),Quaternion.identity)as GameObject;
+		path2 = Instantiate(pathPrefab1,new Vector3(0,0,22.94f),Quaternion.identity)as GameObject;
 		// Children 2 and 3 of the path prefab are expected to carry RandomObsManagment; a
 		// different child order leaves these references null.
-		randObsManagScript3temp1 = temp1.transform.GetChild(2).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
-		randObsManagScript4temp1 = temp1.transform.GetChild(3).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
+		randObsManagScript3path1 = path1.transform.GetChild(2).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
+		randObsManagScript4path1 = path1.transform.GetChild(3).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
 		
-		randObsManagScript3temp2 = temp2.transform.GetChild(2).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
-		randObsManagScript4temp2 = temp2.transform.GetChild(3).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
+		randObsManagScript3path2 = path2.transform.GetChild(2).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
+		randObsManagScript4path2 = path2.transform.GetChild(3).transform.GetComponent(typeof(RandomObsManagment)) as RandomObsManagment;
 	}
 	public virtual void carTireRotation (){
 		FRTire.transform.Rotate(speedTimer*120,0,0);

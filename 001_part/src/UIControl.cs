@@ -699,9 +699,9 @@ public class UIControl : MonoBehaviour
     /// The selected gun is tinted red and the rest white. A value outside 1-4 leaves all the tints
     /// unchanged.
     /// </summary>
-    public void SelectedGunAlpha(int t)
+    public void SelectedGunAlpha(int gunType)
     {
-        switch (t)
+        switch (gunType)
         {
             case 1:
                 (gun1Alpha.transform.GetComponent(typeof(UIWidget)) as UIWidget).color = new Color(1, 0, 0, 1);

@@ -90,14 +90,14 @@ public class destroyObstacle : MonoBehaviour
 					{
 						rigidbody.AddForce(new Vector3(-1, 7, 10) * 10);
 						isTouch = true;
-						StartCoroutine(denableRenderer());
+						StartCoroutine(resetAfterHit());
 					}
 
 					if (gameObject.tag == "RightSideClimbed")
 					{
 						rigidbody.AddForce(new Vector3(1, 7, 10) * 10);
 						isTouch = true;
-						StartCoroutine(denableRenderer());
+						StartCoroutine(resetAfterHit());
 					}
 
 					break;
@@ -109,7 +109,7 @@ public class destroyObstacle : MonoBehaviour
 	/// Two seconds after a wall hit, removes the rigidbody, restores rotation and scale, hides
 	/// child 0, re-enables the collider and returns the wall to its saved position.
 	/// </summary>
-	public virtual IEnumerator denableRenderer()
+	public virtual IEnumerator resetAfterHit()
 	{
 		yield return new WaitForSeconds(2);
 		Destroy(gameObject.rigidbody);
