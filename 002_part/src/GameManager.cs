@@ -29,7 +29,7 @@ public class GameManager : Singleton<GameManager>
         }
         // Keeps the screen awake, since a tilt-steered game may go a long time without any touch
         // input.
-        Screen.sleepTimeout = (int) SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
     }
 
     void OnEnable()
@@ -99,8 +99,7 @@ public class GameManager : Singleton<GameManager>
             {
                 GameUnPause();
             }
-            return;
-        }, () => { return; });        
+        }, () => { });        
     }
 
     public void PauseGame()
@@ -157,7 +156,6 @@ public class GameManager : Singleton<GameManager>
                 {
                     GameStart();
                 }
-                return;
             });
         }
     }
@@ -170,7 +168,6 @@ public class GameManager : Singleton<GameManager>
         Singleton<FadeInOutPanel>.Instance.StartFadeInOut(() =>
         {
             gameState = GameState.Pause;
-            return;
         },
         () =>
         {
@@ -178,7 +175,6 @@ public class GameManager : Singleton<GameManager>
             {
                 GamePause();
             }
-            return;
         });
     }   
 

@@ -82,7 +82,6 @@ public class GamePlayManager : Singleton<GamePlayManager>
             print("-----> Game Play Start <-----");
             ShowStartCinematic();
             Invoke("EndStartCinematic", 2); // This amount of delay is required to trigger animation events.
-            return;
         });
     }    
 
@@ -107,7 +106,6 @@ public class GamePlayManager : Singleton<GamePlayManager>
             ResetGamePlay();
             ShowStartCinematic();
             Invoke("EndStartCinematic", 2); // This amount of delay is required to trigger animation events.
-            return;
         });
     }       
 
@@ -139,7 +137,6 @@ public class GamePlayManager : Singleton<GamePlayManager>
             {
                 GamePlayStart();
             }
-            return;
         });
     }
 
@@ -164,7 +161,6 @@ public class GamePlayManager : Singleton<GamePlayManager>
             ResetGamePlay();
 
             gamePlay.SetActive(false);
-            return;
         });
     }
 

@@ -63,9 +63,9 @@ public class VRMenuButton : MonoBehaviour
         // A checkbox takes precedence. Without one, a UIButton must be present, and each onClick
         // delegate runs in list order.
         if (uiCheckBox == null) {
-            var uiButton1 = GetComponent<UIButton> ();
+            var uiButton = GetComponent<UIButton> ();
 
-            System.Collections.Generic.List<EventDelegate> onClickEvents = uiButton1.onClick;
+            System.Collections.Generic.List<EventDelegate> onClickEvents = uiButton.onClick;
 
             foreach (EventDelegate e in onClickEvents) {
                 e.Execute ();               

@@ -7,10 +7,10 @@ public class ZombieType3Generator : MonoBehaviour {
 	/// inward. The right side uses -90 degrees.
 	/// </summary>
 	public void GenAtLeftSide(){
-		GameObject zombie = Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type3,new Vector3((-0.5f),-1.97f,transform.position.z+0.25f), Quaternion.Euler(0f,90f,0f));
+		Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type3,new Vector3((-0.5f),-1.97f,transform.position.z+0.25f), Quaternion.Euler(0f,90f,0f));
 	}
 	
 	public void GenAtRightSide(){
-		GameObject zombie = Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type3,new Vector3((0.5f),-1.97f,transform.position.z+0.25f), Quaternion.Euler(0f,-90f,0f));
+		Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type3,new Vector3((0.5f),-1.97f,transform.position.z+0.25f), Quaternion.Euler(0f,-90f,0f));
 	}
 }
