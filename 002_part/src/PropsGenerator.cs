@@ -42,19 +42,18 @@ public class PropsGenerator : MonoBehaviour {
 		// Nothing spawns until the vehicle passes zFactor - 5.
 		if(vehicle.localPosition.z > zFactor - 5f) {
 			float min = 0.32f;
-			GameObject prop;
 			// When health is below 25, there is a 1 in 4 chance (an int in 0..3 equal to 1) of a
 			// health pickup instead of anything else this tick.
 			if(Singleton<VehicleController>.Instance.vehicleHealth < 25f && UnityEngine.Random.Range(0,4) == 1) {
 				tempDistForHealthGen = tempDistForHealthGen + 100f;
-				prop = Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Health,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
+				Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Health,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
 				zFactor = zFactor + Random.Range(1.5f,2f);		
 				return;
 			}
 
 			// Before z 40, only Type1 zombies spawn, 10 units ahead of the vehicle.
 			if(vehicle.localPosition.z < 40f) {
-				prop = Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type1,new Vector3(Random.Range(-min,min),-1.95f,vehicle.localPosition.z + zOffset),Quaternion.Euler(0f,180f,0f));//Z For range
+				Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type1,new Vector3(Random.Range(-min,min),-1.95f,vehicle.localPosition.z + zOffset),Quaternion.Euler(0f,180f,0f));//Z For range
 				zFactor = zFactor + Random.Range(1.5f,2f);
 				return;
 			}
@@ -63,7 +62,7 @@ public class PropsGenerator : MonoBehaviour {
 			// zombie or tree can still follow in the same tick.
 			if(vehicle.localPosition.z > tempDistForHealthGen) {
 				tempDistForHealthGen = tempDistForHealthGen + 100f;
-				prop = Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Health,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
+				Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Health,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
 				zFactor = zFactor + Random.Range(1.5f,2f);			
 			}
 			
@@ -71,15 +70,15 @@ public class PropsGenerator : MonoBehaviour {
 				tempDistForPowerupsGen = tempDistForPowerupsGen + 70f;
 				switch(Random.Range(0,3)) {
 				case 0:
-					prop = Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.DoubleX,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
+					Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.DoubleX,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
 					zFactor = zFactor + Random.Range(1.5f,2f);
 					break;
 				case 1:
-					prop = Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Shock,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
+					Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Shock,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range
 					zFactor = zFactor + Random.Range(1.5f,2f);
 					break;
 				case 2:
-					prop = Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Shield,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range;
+					Singleton<PowerUpsManager>.Instance.InstantiatePowerUp(PowerUps.Shield,new Vector3(Random.Range(-min,min),-1.95f,zFactor+5f),Quaternion.Euler(0f,180f,0f));//Z For range;
 					zFactor = zFactor + Random.Range(1.5f,2f);
 					break;
 				}
@@ -88,11 +87,11 @@ public class PropsGenerator : MonoBehaviour {
 			// The int range 1..3 gives an equal chance of a Type1 zombie, a Type2 zombie or a tree
 			// attempt.
 			switch(Random.Range(1,4)) {
-			case 1: prop = Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type1,new Vector3(Random.Range(-min,min),-1.95f,vehicle.localPosition.z + zOffset),Quaternion.Euler(0f,180f,0f));//Z For range
+			case 1: Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type1,new Vector3(Random.Range(-min,min),-1.95f,vehicle.localPosition.z + zOffset),Quaternion.Euler(0f,180f,0f));//Z For range
 				zFactor = zFactor + Random.Range(1.5f,2f);
 				_consecutiveWoodCount = 0f;
 				break;
-			case 2: prop = Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type2,new Vector3(Random.Range(-min,min),-1.96f,vehicle.localPosition.z + zOffset),Quaternion.Euler(0f,180f,0f));//Z For range)
+			case 2: Singleton<ZombiesManager>.Instance.InstantiateZombie(ZombiesType.Type2,new Vector3(Random.Range(-min,min),-1.96f,vehicle.localPosition.z + zOffset),Quaternion.Euler(0f,180f,0f));//Z For range)
 				zFactor = zFactor + Random.Range(1.5f,2f);
 				_consecutiveWoodCount = 0f;
 				break;
@@ -101,7 +100,7 @@ public class PropsGenerator : MonoBehaviour {
 			case 3:	if(_consecutiveWoodCount < _maxConsecutiveWood) {
 					if(Random.Range(1,5) == 2) {
 						_consecutiveWoodCount++;
-						prop = Singleton<PropsManager>.Instance.InstantiateProp(PropsType.TreeObstacle,new Vector3(Random.Range(-0.27f,0.27f),-1.99f,zFactor+5f),Quaternion.Euler(0f,45f,0f));//Z For range);
+						Singleton<PropsManager>.Instance.InstantiateProp(PropsType.TreeObstacle,new Vector3(Random.Range(-0.27f,0.27f),-1.99f,zFactor+5f),Quaternion.Euler(0f,45f,0f));//Z For range);
 						zFactor = zFactor + Random.Range(1.5f,2f);
 					}
 				}

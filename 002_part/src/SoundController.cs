@@ -79,7 +79,7 @@ public class SoundController : Singleton<SoundController>
 
     // Stops currently playing music with specifed fade out time. If fadeOutTime == -1,
     // it'll stop with default crossFadeTime
-    public void StopCurrentMusic(float fadeOutTime = (-1))
+    public void StopCurrentMusic(float fadeOutTime = -1)
     {
         // The -1 sentinel picks AudioController's musicCrossFadeTime. Every other value, including
         // 0, is used as given.
@@ -96,7 +96,7 @@ public class SoundController : Singleton<SoundController>
 
     // Stops all the currently playing music with specified fade out time. If fadeOutTime ==-1,
     // it'll stop with default crossFadeTime
-    public void StopAllPlayingMusic(float fadeOutTime = (-1))
+    public void StopAllPlayingMusic(float fadeOutTime = -1)
     {
         if (fadeOutTime == -1)
         {
@@ -113,7 +113,7 @@ public class SoundController : Singleton<SoundController>
 
     // Stops the currently playing audio of specified id with specified fade out time. If fadeOutTime ==-1,
     // it'll stop with default crossFadeTime
-    public void StopAudioOfId(string audioId, float fadeOutTime = (-1))
+    public void StopAudioOfId(string audioId, float fadeOutTime = -1)
     {
         if (fadeOutTime == -1)
         {
@@ -129,7 +129,7 @@ public class SoundController : Singleton<SoundController>
     }
 
     // Pauses any currently playing SFX and music
-    public void PauseAll(float fadeOutTime = (-1))
+    public void PauseAll(float fadeOutTime = -1)
     {
         if (fadeOutTime == -1)
         {
@@ -144,7 +144,7 @@ public class SoundController : Singleton<SoundController>
     }
 
     // Pauses currently playing music. If music is already paused, carries out any pending commands.
-    public void PauseCurrentMusic(float fadeOutTime = (-1))
+    public void PauseCurrentMusic(float fadeOutTime = -1)
     {
         if (fadeOutTime == -1)
         {
@@ -158,7 +158,7 @@ public class SoundController : Singleton<SoundController>
 
     // Pauses currently playing SFX of specifed category. If category wise SFX are already paused,
     // carries out any pending commands.
-    public void PauseCategory(string categoryName, float fadeOutTime = (-1))
+    public void PauseCategory(string categoryName, float fadeOutTime = -1)
     {
         if (fadeOutTime == -1)
         {
@@ -172,7 +172,7 @@ public class SoundController : Singleton<SoundController>
     }
 
     //Un pauses currently paused SFXs and music
-    public void UnPauseAll(float fadeInTime = (-1))
+    public void UnPauseAll(float fadeInTime = -1)
     {
         if (fadeInTime == -1)
         {
@@ -187,7 +187,7 @@ public class SoundController : Singleton<SoundController>
     }
 
     // Un pauses currently paused music. 
-    public void UnPauseCurrentMusic(float fadeInTime = (-1))
+    public void UnPauseCurrentMusic(float fadeInTime = -1)
     {
         if (fadeInTime == -1)
         {
@@ -201,7 +201,7 @@ public class SoundController : Singleton<SoundController>
     }
 
     // Unpauses currently playing SFX of specifed category. 
-    public void UnPauseCategory(string categoryName, float fadeInTime = (-1))
+    public void UnPauseCategory(string categoryName, float fadeInTime = -1)
     {
         if (fadeInTime == -1)
         {

@@ -219,8 +219,7 @@ public class ZombieBehaviour : MonoBehaviour
             Singleton<ZombiesManager>.Instance.LeftSideClimbedZombieKilled();
         else if (GetComponent<ZombieController>().isClimbedRight)
             Singleton<ZombiesManager>.Instance.RightSideClimbedZombieKilled();
-        ZombieController temp = GetComponent<ZombieController>();
-        GameObject blood = Instantiate(temp.zombieBloodSplat) as GameObject;
+        GameObject blood = Instantiate(GetComponent<ZombieController>().zombieBloodSplat) as GameObject;
         blood.transform.SetParent(transform, false);
         GetComponent<ZombieController>().zombieShadow.SetActive(false);
         if (!_killedByShock)
