@@ -93,22 +93,22 @@ public class PlayerAnimationController : Singleton<PlayerAnimationController>
 	IEnumerator MoveRightEnumerator()
 	{
 		float time = 0;
-		float _zAngle;
+		float zAngle;
 		
 		// Time can end slightly above 1, so the return loop starts from that value.
 		while(time < 1)
 		{
 			time += Time.deltaTime * 5f;
-			_zAngle = animationCurve.Evaluate(time);
-			transform.eulerAngles = new Vector3(0,0,_zAngle * 5f);
+			zAngle = animationCurve.Evaluate(time);
+			transform.eulerAngles = new Vector3(0,0,zAngle * 5f);
 			yield return new WaitForEndOfFrame();
 		}
 		
 		while(time > 0)
 		{
 			time -= Time.deltaTime * 5f;
-			_zAngle = animationCurve.Evaluate(time);
-			transform.eulerAngles = new Vector3(0,0,_zAngle * 5f);
+			zAngle = animationCurve.Evaluate(time);
+			transform.eulerAngles = new Vector3(0,0,zAngle * 5f);
 			yield return new WaitForEndOfFrame();
 		}
 	}
@@ -116,22 +116,22 @@ public class PlayerAnimationController : Singleton<PlayerAnimationController>
 	IEnumerator MoveLeftEnumerator()
 	{
 		float time = 0;
-		float _zAngle;
+		float zAngle;
 		
 		while(time < 1)
 		{
 			time += Time.deltaTime * 5f;
 			// Negating the curve value leans the other way.
-			_zAngle = -animationCurve.Evaluate(time);
-			transform.localEulerAngles = new Vector3(0,0,_zAngle * 5f);
+			zAngle = -animationCurve.Evaluate(time);
+			transform.localEulerAngles = new Vector3(0,0,zAngle * 5f);
 			yield return new WaitForEndOfFrame();
 		}
 		
 		while(time > 0)
 		{
 			time -= Time.deltaTime * 5f;
-			_zAngle = -animationCurve.Evaluate(time);
-			transform.eulerAngles = new Vector3(0,0,_zAngle * 5f);
+			zAngle = -animationCurve.Evaluate(time);
+			transform.eulerAngles = new Vector3(0,0,zAngle * 5f);
 			yield return new WaitForEndOfFrame();
 		}
 	}

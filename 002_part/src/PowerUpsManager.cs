@@ -47,7 +47,7 @@ public class PowerUpsManager : Singleton<PowerUpsManager>
     // Use this for initialization
     void Start()
     {
-        MakePoolOfProps();
+        MakePoolOfPowerUps();
         // Shares the dictionary held in saved game data, so counter changes write straight into
         // it.
         powerUpsDictionary = Singleton<DataManager>.Instance.gameData.powerUpsData.powerUpsDictionary;
@@ -70,7 +70,7 @@ public class PowerUpsManager : Singleton<PowerUpsManager>
         GameManager.GameUnPause -= OnGameUnPause;
     }
 
-    void MakePoolOfProps()
+    void MakePoolOfPowerUps()
     {
         // Each pool starts with one instance; the third argument is passed as true for every pool.
         _healthPowerUpPool = new PoolManager(healthPowerUpPrefab, 1, true);
@@ -123,21 +123,21 @@ public class PowerUpsManager : Singleton<PowerUpsManager>
         return go;
     }
 
-    public void DisposePowerUp(PowerUps type, GameObject zombie)
+    public void DisposePowerUp(PowerUps type, GameObject powerUp)
     {
         switch (type)
         {
             case PowerUps.Health:
-                _healthPowerUpPool.DisposePooledGameObject(zombie);
+                _healthPowerUpPool.DisposePooledGameObject(powerUp);
                 break;
             case PowerUps.Shield:
-                _shieldPowerUpPool.DisposePooledGameObject(zombie);
+                _shieldPowerUpPool.DisposePooledGameObject(powerUp);
                 break;
             case PowerUps.Shock:
-                _shockPowerUpPool.DisposePooledGameObject(zombie);
+                _shockPowerUpPool.DisposePooledGameObject(powerUp);
                 break;
             case PowerUps.DoubleX:
-                _doubleXPowerUpPool.DisposePooledGameObject(zombie);
+                _doubleXPowerUpPool.DisposePooledGameObject(powerUp);
                 break;
         }
     }

@@ -65,12 +65,12 @@ public class PropsManager : Singleton<PropsManager>
         return go;
     }
 
-    public void DisposeProp(PropsType type, GameObject zombie)
+    public void DisposeProp(PropsType type, GameObject prop)
     {
         switch (type)
         {
             case PropsType.TreePropType_1:
-                _treeObstaclePool.DisposePooledGameObject(zombie);
+                _treeObstaclePool.DisposePooledGameObject(prop);
                 break;
         }
     }

@@ -154,11 +154,11 @@ public class VehicleController : Singleton<VehicleController>
     private void GetGyroscopeInput()
     {
         // Gyro mode combines tilt, scaled 1.8 times, with rotation rate. The lean term subtracts
-        // _anglefactor, which pulls the angle back toward the tilt-derived value each frame.
+        // angleFactor, which pulls the angle back toward the tilt-derived value each frame.
         float tx = Input.acceleration.x * currentSpeed * 1.8f;
-        float _anglefactor = _carZangle - Input.acceleration.x * 8;
+        float angleFactor = _carZangle - Input.acceleration.x * 8;
         _xFactor = -Input.gyro.rotationRateUnbiased.y * currentSpeed;
-        _carZangle -= -Input.gyro.rotationRateUnbiased.y * 3f + _anglefactor;
+        _carZangle -= -Input.gyro.rotationRateUnbiased.y * 3f + angleFactor;
         _carXpos += _xFactor + tx;
     }
 
@@ -550,27 +550,27 @@ public class VehicleController : Singleton<VehicleController>
     void OnZombieKilled(ZombiesType type)
     {
         // Double-X doubles each kill point.
-        int temp = Singleton<PowerUpsManager>.Instance.isDoubleXEnable ? 2 : 1;
-        CountNZombiesKill(temp);
+        int point = Singleton<PowerUpsManager>.Instance.isDoubleXEnable ? 2 : 1;
+        CountNZombiesKill(point);
     }
     void OnZombieKilledByShock(ZombiesType type)
     {
-        int temp = Singleton<PowerUpsManager>.Instance.isDoubleXEnable ? 2 : 1;
+        int point = Singleton<PowerUpsManager>.Instance.isDoubleXEnable ? 2 : 1;
         switch (type)
         {
             case ZombiesType.Type1:
                 // Shock kills of Type1 score 0. Type2 and Type3 score double, or four times with
                 // Double-X.
-                temp *= 0;
+                point *= 0;
                 break;
             case ZombiesType.Type2:
-                temp *= 2;
+                point *= 2;
                 break;
             case ZombiesType.Type3:
-                temp *= 2;
+                point *= 2;
                 break;
         }
-        CountNZombiesKill(temp);
+        CountNZombiesKill(point);
     }
 
     void OnPowerUpStart(PowerUps type)
