@@ -938,6 +938,6 @@ public class CarControleScript : MonoBehaviour {
 	}
 	public virtual void StartStory (){
 		objStoryScript = GameObject.Find("StoryScript").GetComponent("StoryScript") as StoryScript;
-		objStoryScript.InitZoniesGroup();
+		objStoryScript.InitZombiesGroup();
 	}
 }

@@ -1,8 +1,5 @@
-using System;
 using System.Collections;
 using UnityEngine;
-using System.Collections.Generic;
-using Object = UnityEngine.Object;
 
 /// <summary>
 /// Opening scene: spawns six zombies, swaps to the story camera, moves and shakes it, then hands
@@ -37,7 +34,7 @@ public class StoryScript : MonoBehaviour {
 	/// All zombies share one height and face the camera with a 180 degree turn; their names let
 	/// them be found by name.
 	/// </summary>
-	public void InitZoniesGroup () {
+	public void InitZombiesGroup () {
 		 z2 = (GameObject) Instantiate(zombie1, 
 				new Vector3(0.1226653f, -1.9148f, 6.861557f), 
 					Quaternion.Euler(0, 180, 0));
@@ -78,7 +75,7 @@ public class StoryScript : MonoBehaviour {
 	private void EnableCamera()
 	{
 		storyCamera.enabled = true;
-		storyCamera.camera.active = true;
+		storyCamera.active = true;
 		camMain.enabled = false;
 		// The shake repeats as fast as frames allow until cancelled here, in movingCamera, or at
 		// the end of MoveCameras.
@@ -101,7 +98,7 @@ public class StoryScript : MonoBehaviour {
 		mainCamFade.enabled = false;
 		destroyZombie();
 		mainCamFade.SendMessage("FadeOut");
-		storyCamera.camera.active = false;
+		storyCamera.active = false;
 		camMain.enabled = true;
 		yield return new WaitForSeconds(.5f);
 		// The tap hint shows only on the first three attempts; after that the HUD opens directly.
@@ -132,7 +129,7 @@ public class StoryScript : MonoBehaviour {
 	private IEnumerator resetCameras()
 	{
 		Debug.LogError("!!!!!!!!!!!! resetCameras");
-		storyCamera.camera.active = false;
+		storyCamera.active = false;
 		camMain.enabled = true;
 		yield return new WaitForSeconds(.5f);
 		if(PlayerPrefs.GetInt("gameAtempt") < 3) {
